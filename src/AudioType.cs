@@ -1,0 +1,7 @@
+/// <summary>
+/// The kind of sound AudioManager plays.
+/// </summary>
+public enum AudioType
+{
+	CLIP
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class FlamesController : MonoBehaviour
+{
+    public Napalm napalm;
+}

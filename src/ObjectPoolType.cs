@@ -1,0 +1,5 @@
+public enum ObjectPoolType
+{
+    BURGER_RAW,
+    SAUSAGE_RAW
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class RiceBall : MonoBehaviour
+{
+    public bool canAttach = true;
+}

@@ -1,0 +1,27 @@
+// Stand-in for Unity's UnityEngine.SceneManagement: loads a scene by name from what the host
+// registered (Engine.RegisterScene) and unloads it by destroying its objects.
+namespace UnityEngine.SceneManagement
+{
+    public enum LoadSceneMode { Single, Additive }
+
+    public static class SceneManager
+    {
+        public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) =>
+            Engine.LoadScene(sceneName, mode == LoadSceneMode.Additive);
+
+        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
+        {
+            LoadScene(sceneName, mode);
+            return new AsyncOperation();
+        }
+
+        public static AsyncOperation UnloadSceneAsync(string sceneName)
+        {
+            Engine.UnloadScene(sceneName);
+            return new AsyncOperation();
+        }
+
+        /// <summary>Whether objects of the scene are loaded (a host-side query, not a Unity API).</summary>
+        public static bool IsLoaded(string sceneName) => Engine.IsLoaded(sceneName);
+    }
+}

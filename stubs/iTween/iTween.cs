@@ -1,0 +1,61 @@
+// Stand-in for the iTween library (global iTween): MoveBy, ScaleTo and ScaleFrom driven by
+// iTween's Hash keys (x, y, z, scale, time, delay, local, looptype, ignoreTimeScale), run by
+// the LeanTween stand-in's runner. Eases are drawn as a straight line.
+using System;
+using System.Collections;
+using UnityEngine;
+
+public class iTween
+{
+    public enum EaseType { linear, easeInOutSine, easeOutQuad }
+    public enum LoopType { none, loop, pingPong }
+
+    public static Hashtable Hash(params object[] args)
+    {
+        var hash = new Hashtable(StringComparer.OrdinalIgnoreCase);
+        for (int i = 0; i + 1 < args.Length; i += 2) hash[args[i]] = args[i + 1];
+        return hash;
+    }
+
+    private static float Float(Hashtable args, string key, float fallback) =>
+        args.Contains(key) ? Convert.ToSingle(args[key]) : fallback;
+
+    /// <summary>The target vector: "scale" or "amount" whole, or the x, y and z keys over a base.</summary>
+    private static Vector3 Target(Hashtable args, string whole, Vector3 start) =>
+        args.Contains(whole) ? (Vector3)args[whole] : new Vector3(Float(args, "x", start.x), Float(args, "y", start.y), Float(args, "z", start.z));
+
+    private static LTDescr Configure(LTDescr tween, Hashtable args)
+    {
+        tween.delay = Float(args, "delay", 0f);
+        tween.unscaled = args.Contains("ignoreTimeScale") && (bool)args["ignoreTimeScale"];
+        tween.pingPong = args.Contains("looptype") && (LoopType)args["looptype"] == LoopType.pingPong;
+        return tween;
+    }
+
+    public static void MoveBy(GameObject target, Hashtable args)
+    {
+        Transform t = target.transform;
+        bool local = args.Contains("local") && (bool)args["local"];
+        LTDescr tween = local
+            ? LeanTween.Add(target, () => t.localPosition, v => t.localPosition = v, Vector3.zero, Float(args, "time", 1f))
+            : LeanTween.Add(target, () => t.position, v => t.position = v, Vector3.zero, Float(args, "time", 1f));
+        tween.by = Target(args, "amount", Vector3.zero);
+        Configure(tween, args);
+    }
+
+    public static void ScaleTo(GameObject target, Hashtable args)
+    {
+        Transform t = target.transform;
+        Configure(LeanTween.Add(target, () => t.localScale, v => t.localScale = v, Target(args, "scale", t.localScale), Float(args, "time", 1f)), args);
+    }
+
+    public static void ScaleFrom(GameObject target, Hashtable args)
+    {
+        Transform t = target.transform;
+        Vector3 end = t.localScale;
+        LTDescr tween = Configure(LeanTween.Add(target, () => t.localScale, v => t.localScale = v, end, Float(args, "time", 1f)), args);
+        tween.from = Target(args, "scale", end);
+        tween.hasFrom = true;
+        t.localScale = tween.from;
+    }
+}
