@@ -9,7 +9,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The start: builds the boot scene, then reads one command a line, plays it on the pad or the
-/// scene, runs a quarter second of frames and prints what the screen shows.
+/// scene, runs a quarter second of frames, waits for the network's answers and prints what the screen shows.
 /// </summary>
 public static class Program
 {
@@ -68,6 +68,7 @@ public static class Program
             default: return false;
         }
         Engine.Run(0.25f);
+        Engine.Settle();
         return true;
     }
 
@@ -84,11 +85,12 @@ public static class Program
             {
                 Text text = t.GetComponent<Text>();
                 Image image = t.GetComponent<Image>();
-                if (text != null && text.text != "") parts.Add($"{t.name}: {text.text}");
-                else if (image != null && t.name.Contains("Star")) parts.Add($"{t.name}: {(image.color == Color.white ? "lit" : "dim")}");
+                if (text != null) parts.Add(text.text == "" ? t.name : $"{t.name}: {text.text}");
+                else if (image != null && t.name.Contains("star")) parts.Add($"{t.name}: {(image.color == Color.white ? "lit" : "dim")}");
                 else if (image != null && (image.overrideSprite ?? image.sprite) != null) parts.Add($"{t.name}: {(image.overrideSprite ?? image.sprite).name}");
                 else if (image != null && image.fillAmount < 1f) parts.Add($"{t.name}: {image.fillAmount:0.00}");
                 else if (t.name.EndsWith("Knob")) parts.Add($"{t.name}: {Mathf.Repeat(t.localEulerAngles.z + 180f, 360f) - 180f:0}°");
+                else if (image != null || t.GetComponents<Component>().Length == 1) parts.Add(t.name);
             }
             if (Selectable.current != null && Selectable.current.gameObject.activeInHierarchy && Selectable.current.GetComponentInParent<GUIMenuView>().transform == view)
                 parts.Add("selected: " + Selectable.current.name);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using EasyLocalisation;
 using GameGrind;
 using UnityEngine;
@@ -87,17 +88,11 @@ public static partial class Scenes
         Transform canvas = Obj("Canvas", null, typeof(RectTransform)).transform;
         GameObject hud = Obj("Objectives", canvas, typeof(RectTransform), typeof(GUIObjectiveList));
         club.guiObjectiveList = hud.GetComponent<GUIObjectiveList>();
-        club.guiObjectiveList.lbl_lists = new[] { Label(hud.transform, "TeamA", ""), Label(hud.transform, "TeamB", "") };
-        Obj("Clock", null, typeof(Clock)).GetComponent<Clock>().lbl_time = Label(hud.transform, "Time", "");
-        club.guiFiveSecond = Obj("FiveSecond", canvas, typeof(RectTransform), typeof(GUIFiveSecond)).GetComponent<GUIFiveSecond>();
-        club.guiFiveSecond.dirtFill = Img(club.guiFiveSecond.transform, "DirtFill");
-        club.guiFiveSecond.dirtFill.fillAmount = 0.4f;
+        club.guiObjectiveList.lbl_lists = new[] { "TeamA", "TeamB" }.Select(n => Obj(n, hud.transform, typeof(Text)).GetComponent<Text>()).ToArray();
+        Obj("Clock", null, typeof(Clock)).GetComponent<Clock>().lbl_time = Obj("Time", hud.transform, typeof(Text)).GetComponent<Text>();
+        club.guiFiveSecond = Obj("FiveSecond", canvas, typeof(GUIFiveSecond)).GetComponent<GUIFiveSecond>();
         club.guiFade = Obj("Fade", null, typeof(GUIFade)).GetComponent<GUIFade>();
-        club.guiFade.img_fade = Img(club.guiFade.transform, "FadeImage");
-
-        GUIMenu menu = club.guiMenu = Obj("Menu", canvas, typeof(RectTransform), typeof(GUIMenu)).GetComponent<GUIMenu>();
-        menu.leftKnob = Rect(menu.transform, "LeftKnob");
-        menu.rightKnob = Rect(menu.transform, "RightKnob");
+        GUIMenu menu = club.guiMenu = Obj("Menu", canvas, typeof(GUIMenu)).GetComponent<GUIMenu>();
 
         menu.mainMenu = View<GUIMenuView>(canvas, menu, "MainMenu");
         Buttons(menu.mainMenu, ("Local Game", menu.ShowLocalGame), ("Leaderboards", menu.ShowLeaderboards),
@@ -108,135 +103,100 @@ public static partial class Scenes
         Buttons(menu.gameMenu, ("Practice", () => menu.ShowLevelSelect(0)), ("Standard", () => menu.ShowLevelSelect(1)),
             ("Five Second", () => menu.ShowLevelSelect(2)), ("Versus", () => menu.ShowLevelSelect(3)),
             ("Match", menu.ShowVersusMatch), ("Back", menu.ShowMainMenu));
-
-        GUILevelSelect select = menu.levelSelect = View<GUILevelSelect>(canvas, menu, "LevelSelect");
-        Transform s = select.transform;
-        select.audioSource = select.gameObject.AddComponent<AudioSource>();
-        select.trn_levelUnavailable = Panel(s, "Unavailable", "UNAVAILABLE", false);
-        select.trn_dataRequested = Panel(s, "DataRequested", "DATA REQUESTED", false);
-        select.rightArrow = Rect(s, "RightArrow").gameObject;
-        select.leftArrow = Rect(s, "LeftArrow").gameObject;
-        select.lbl_LevelName = Label(s, "LevelName", "");
-        select.lbl_description = Label(s, "Description", "");
-        select.videoPlayer = Img(s, "Preview");
-        select.trn_bestTime = Panel(s, "BestTime", "BEST TIME", false).gameObject;
-        select.trn_bestScore = Panel(s, "BestScore", "BEST SCORE", false).gameObject;
-        select.img_objectiveType = Img(s, "ObjectiveType");
-        select.lbl_bestTime = Label(s, "Best", "");
-        select.trn_leaderboard = Panel(s, "RankPanel", null, true).gameObject;
-        select.lbl_leaderboardRank = Label(select.trn_leaderboard.transform, "Rank", "");
-        select.trn_attempts = Panel(s, "AttemptsPanel", null, false).gameObject;
-        select.lbl_attempts = Label(select.trn_attempts.transform, "Attempts", "");
-        select.img_stars = Stars(s, "Star");
+        menu.levelSelect = View<GUILevelSelect>(canvas, menu, "LevelSelect");
 
         GUILeaderboardMenu boards = menu.leaderboardMenu = View<GUILeaderboardMenu>(canvas, menu, "Leaderboards");
-        Transform b = boards.transform;
         boards.leaderboardData = ScriptableObject.CreateInstance<LeaderboardData>();
         foreach (LevelData data in _standard.Take(3).Concat(_fiveSecond))
         {
             boards.leaderboardData.tableNames.Add(data.leaderboardName);
             boards.leaderboardData.levelDatas.Add(data);
         }
-        boards.lbl_levelname = Label(b, "LeaderboardLevel", "");
-        boards.trn_noConnection = Panel(b, "NoConnection", "NO CONNECTION", false);
-        boards.trn_noScores = Panel(b, "NoScores", "NO SCORES", false);
-        boards.trn_loading = Panel(b, "Loading", "LOADING", false);
-        boards.trn_container = Rect(b, "LeaderboardList");
-        boards.trn_time = Panel(b, "TimeHeader", "TIME", false);
-        boards.trn_score = Panel(b, "ScoreHeader", "SCORE", false);
-        boards.trn_dataRequested = Panel(b, "DataRequested", "DATA REQUESTED", false);
-        boards.rightArrow = Rect(b, "RightArrow").gameObject;
-        boards.leftArrow = Rect(b, "LeftArrow").gameObject;
-        boards.sprt_firstPlace = new Sprite { name = "Gold" };
-        boards.sprt_secondPlace = new Sprite { name = "Silver" };
-        boards.sprt_thirdPlace = new Sprite { name = "Bronze" };
-        GameObject entry = Obj("Entry", prefabs, typeof(RectTransform), typeof(GUILeaderboardListEntry), typeof(Button));
-        var row = entry.GetComponent<GUILeaderboardListEntry>();
-        row.lbl_rank = Label(entry.transform, "Rank", "");
-        row.img_trophy = Img(entry.transform, "Trophy");
-        row.lbl_name = Label(entry.transform, "Name", "");
-        row.lbl_playerCount = Label(entry.transform, "Players", "");
-        row.lbl_value = Label(entry.transform, "Value", "");
-        row.img_food = Img(entry.transform, "Food");
-        row.go_own = Panel(entry.transform, "Own", "YOU", false).gameObject;
-        boards.guiLeaderboardEntryPrefab = entry;
+        boards.guiLeaderboardEntryPrefab = Obj("Entry", prefabs, typeof(GUILeaderboardListEntry), typeof(Button));
 
         GUIAchievementsMenu achievements = menu.achievementsMenu = View<GUIAchievementsMenu>(canvas, menu, "Achievements");
-        achievements.achievementList = Obj("AchievementList", achievements.transform, typeof(RectTransform), typeof(AchievementUIList)).GetComponent<AchievementUIList>();
-        achievements.achievementList.container = achievements.achievementList.transform;
-        achievements.achievementList.entryPrefab = Obj("Achievement", prefabs, typeof(RectTransform), typeof(Button));
-        Label(achievements.achievementList.entryPrefab.transform, "Title", "");
+        AchievementUIList list = achievements.achievementList = Obj("AchievementList", achievements.transform, typeof(AchievementUIList)).GetComponent<AchievementUIList>();
+        list.container = list.transform;
+        list.entryPrefab = Obj("Achievement", prefabs, typeof(Button));
+        Obj("Title", list.entryPrefab.transform, typeof(Text));
 
         GUIControlsMenu controls = menu.controlsMenu = View<GUIControlsMenu>(canvas, menu, "Controls");
         controls.controlSchemes_Desktop = new List<string> { "Keyboard", "Gamepad", "Mixed" };
-        controls.controlSchemes_Switch = new List<string>();
-        controls.controlSchemes_Xbox = new List<string>();
-        controls.controlSchemes_Playstation = new List<string>();
-        controls.controls_Desktop = controls.controlSchemes_Desktop.Select(n => Panel(controls.transform, n + "Scheme", n + " layout", false).gameObject).ToArray();
-        controls.controls_Switch = controls.controls_Xbox = controls.controls_Playstation = new GameObject[0];
-        controls.lbl_levelname = Label(controls.transform, "SchemeName", "");
-        controls.rightArrow = Rect(controls.transform, "RightArrow").gameObject;
-        controls.leftArrow = Rect(controls.transform, "LeftArrow").gameObject;
-        controls.controllerInfoPanel = Rect(controls.transform, "ControllerInfo").gameObject;
-
-        GUICreditsMenu credits = menu.creditsMenu = View<GUICreditsMenu>(canvas, menu, "Credits");
-        credits.creditText = Panel(credits.transform, "CreditText", "Made by the kitchen crew", true).gameObject;
+        controls.controlSchemes_Switch = controls.controlSchemes_Xbox = controls.controlSchemes_Playstation = new List<string>();
+        menu.creditsMenu = View<GUICreditsMenu>(canvas, menu, "Credits");
 
         GUIPlayerConfig versus = menu.guiPlayerConfig = View<GUIPlayerConfig>(canvas, menu, "Versus");
-        var firstTo = Obj("FirstTo", versus.transform, typeof(RectTransform), typeof(GUIToggleListener)).GetComponent<GUIToggleListener>();
+        var firstTo = Obj("FirstTo", versus.transform, typeof(GUIToggleListener)).GetComponent<GUIToggleListener>();
         firstTo.options = new[] { "3", "5", "7" }.Select(n => new LocalisedTextData { English = n }).ToList();
-        firstTo.lbl_option = Label(firstTo.transform, "FirstToValue", "");
         var random = versus.gameObject.AddComponent<GUIRandomLevelSelect>();
         Buttons(versus, ("Food Fight", random.StartFoodFightMatch), ("Sumo", random.StartSumoMatch), ("Back", menu.ShowLocalGame));
+        foreach (LevelData data in _versus)
+        {
+            GameObject arena = Obj(data.sceneName, versus.transform, typeof(Button), typeof(GUILevelSelectEntry));
+            arena.GetComponent<GUILevelSelectEntry>().data = data;
+            arena.GetComponent<Button>().onClick.AddListener(arena.GetComponent<GUILevelSelectEntry>().OnLevelSelectEntryButtonPressed);
+        }
 
         GUIEndGameMenu results = menu.guiEndGameMenu = View<GUIEndGameMenu>(canvas, menu, "Results");
-        Transform r = results.transform;
-        results.img_stars = Stars(r, "ResultStar");
-        results.img_particles = results.img_stars.Select(i => Obj("Sparkle", i.transform, typeof(ParticleSystem)).GetComponent<ParticleSystem>()).ToArray();
-        results.lbl_outOfTime = Label(r, "OutOfTime", "OUT OF TIME");
-        results.lbl_newBest = Panel(r, "NewBest", "NEW BEST!", false);
-        results.lbl_earnMore = Panel(r, "EarnMore", "EARN MORE STARS", false);
-        results.trn_dial = Rect(r, "Dial");
-        results.img_dialFill = Img(results.trn_dial, "DialFill");
-        results.img_dial = Img(results.trn_dial, "DialHand");
-        results.go_objectives = Enumerable.Range(1, 3).Select(i => Rect(r, "Objective" + i).gameObject).ToArray();
-        results.img_icons = results.go_objectives.Select(o => Img(o.transform, "Icon")).ToArray();
-        results.txt_itemCounts = results.go_objectives.Select(o => Label(o.transform, "Count", "")).ToArray();
+        results.go_objectives = Enumerable.Range(1, 3).Select(i => Obj("Objective" + i, results.transform)).ToArray();
+        results.img_icons = results.go_objectives.Select(o => Obj("Icon", o.transform, typeof(Image)).GetComponent<Image>()).ToArray();
+        results.txt_itemCounts = results.go_objectives.Select(o => Obj("Count", o.transform, typeof(Text)).GetComponent<Text>()).ToArray();
         results.localisedTimeString = new LocalisedTextData { English = "TIME" };
-        results.lbl_levelTime = Label(r, "LevelTime", "");
-        results.clip_pop = new AudioClip { name = "pop" };
 
         GUIEndRoundMenu round = menu.guiEndRoundMenu = View<GUIEndRoundMenu>(canvas, menu, "RoundEnd");
-        Transform e = round.transform;
-        round.trn_wheel = Rect(e, "Wheel");
-        round.arrow = Rect(e, "WheelArrow");
-        round.lbl_levelName = Label(e, "RoundTitle", "");
         round.firstTo = firstTo;
-        round.trn_continueButton = Panel(e, "Continue", "PRESS ACTION", false);
-        round.spinClip = new AudioClip { name = "spin" };
-        round.selectClip = new AudioClip { name = "select" };
-        round.pointClip = new AudioClip { name = "point" };
-        round.winnerClips = Enumerable.Range(1, 4).Select(i => new AudioClip { name = "winner" + i }).ToArray();
-        round.voSource = round.gameObject.AddComponent<AudioSource>();
         round.txt_preparingRound = new LocalisedTextData { English = "PREPARING ROUND {0}" };
         round.txt_playerWins = new LocalisedTextData { English = "PLAYER {0} WINS" };
         round.txt_draw = new LocalisedTextData { English = "DRAW" };
-        round.playerEntries = new List<GUIPlayerListEntry>();
-        for (int i = 1; i <= 4; i++)
-        {
-            var player = Obj("Player" + i, e, typeof(RectTransform), typeof(GUIPlayerListEntry)).GetComponent<GUIPlayerListEntry>();
-            player.img_playerToken = Img(player.transform, "Token");
-            player.img_playerCrown = Panel(player.transform, "Crown", "CROWN", false).gameObject.AddComponent<Image>();
-            player.lbl_currentScore = Label(player.transform, "Score", "0");
-            player.lbl_newScore = Label(player.transform, "NewScore", "");
-            round.playerEntries.Add(player);
-        }
+        round.playerEntries = Enumerable.Range(1, 4).Select(i => Obj("Player" + i, round.transform, typeof(GUIPlayerListEntry)).GetComponent<GUIPlayerListEntry>()).ToList();
+
+        foreach (Transform t in Resources.FindObjectsOfTypeAll(typeof(Transform)).Cast<Transform>().ToList())
+            foreach (MonoBehaviour script in t.GetComponents<MonoBehaviour>()) Wire(script);
+        club.guiFiveSecond.dirtFill.fillAmount = 0.4f;
+        menu.levelSelect.trn_attempts.SetActive(false);
+        menu.levelSelect.trn_dataRequested.gameObject.SetActive(false);
+        boards.trn_dataRequested.gameObject.SetActive(false);
         menu.HideAll();
+    }
+
+    /// <summary>Gives a script's empty public fields what the scene file would: a child object named
+    /// after the field, with the Text, Image or other component the field holds (three for an array),
+    /// and blank sprites and clips.</summary>
+    private static void Wire(MonoBehaviour script)
+    {
+        foreach (FieldInfo field in script.GetType().GetFields())
+        {
+            Type type = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType;
+            object value = field.GetValue(script);
+            if (value is UnityEngine.Object o ? o : value != null) continue;
+            Func<string, object> make;
+            if (type == typeof(Sprite) || type == typeof(AudioClip))
+                make = n => Named((UnityEngine.Object)Activator.CreateInstance(type), n);
+            else if (type == typeof(GameObject) || type == typeof(Transform) || type == typeof(RectTransform))
+                make = n => type == typeof(GameObject) ? Obj(n, script.transform) : Obj(n, script.transform).transform;
+            else if (type == typeof(Text) || type == typeof(Image) || type == typeof(AudioSource) || type == typeof(ParticleSystem))
+                make = n => Obj(n, script.transform, type).GetComponent(type);
+            else continue;
+            if (!field.FieldType.IsArray)
+            {
+                field.SetValue(script, make(field.Name));
+                continue;
+            }
+            Array array = Array.CreateInstance(type, 3);
+            for (int i = 0; i < 3; i++) array.SetValue(make(field.Name + (i + 1)), i);
+            field.SetValue(script, array);
+        }
+    }
+
+    private static UnityEngine.Object Named(UnityEngine.Object o, string name)
+    {
+        o.name = name;
+        return o;
     }
 
     private static T View<T>(Transform canvas, GUIMenu menu, string name) where T : GUIMenuView
     {
-        var view = Obj(name, canvas, typeof(RectTransform), typeof(T)).GetComponent<T>();
+        var view = Obj(name, canvas, typeof(T)).GetComponent<T>();
         view.guiMenu = menu;
         return view;
     }
@@ -246,32 +206,11 @@ public static partial class Scenes
     {
         foreach (var (name, click) in buttons)
         {
-            var button = Obj(name, view.transform, typeof(RectTransform), typeof(Button)).GetComponent<Button>();
+            var button = Obj(name, view.transform, typeof(Button)).GetComponent<Button>();
             button.onClick.AddListener(click);
             if (view.btn_first == null) view.btn_first = button;
         }
     }
-
-    private static RectTransform Rect(Transform parent, string name) => (RectTransform)Obj(name, parent, typeof(RectTransform)).transform;
-
-    private static Text Label(Transform parent, string name, string text)
-    {
-        var label = Obj(name, parent, typeof(RectTransform), typeof(Text)).GetComponent<Text>();
-        label.text = text;
-        return label;
-    }
-
-    private static Image Img(Transform parent, string name) => Obj(name, parent, typeof(RectTransform), typeof(Image)).GetComponent<Image>();
-
-    /// <summary>A panel, with a caption when one is given.</summary>
-    private static RectTransform Panel(Transform parent, string name, string caption, bool active)
-    {
-        RectTransform panel = caption == null ? Rect(parent, name) : (RectTransform)Label(parent, name, caption).transform;
-        panel.gameObject.SetActive(active);
-        return panel;
-    }
-
-    private static Image[] Stars(Transform parent, string name) => Enumerable.Range(1, 3).Select(i => Img(parent, name + i)).ToArray();
 
     // ---- Level scenes ----
 
@@ -321,10 +260,10 @@ public static partial class Scenes
         return t;
     }
 
-    /// <summary>A new object under the parent, with the components.</summary>
+    /// <summary>A new object under the parent, with the components; a UI one under a UI parent.</summary>
     public static GameObject Obj(string name, Transform parent, params Type[] components)
     {
-        var go = new GameObject(name, components);
+        var go = new GameObject(name, parent is RectTransform ? components.Prepend(typeof(RectTransform)).ToArray() : components);
         if (parent != null) go.transform.SetParent(parent, false);
         return go;
     }

@@ -1,10 +1,10 @@
 /// <summary>
-/// The signed-in player.
+/// The signed-in player: the name from the BREAKFAST_USER setting, else "Player".
 /// </summary>
 public static class UserDataProvider
 {
 	public static string GetCurrentUser()
 	{
-		return System.Environment.UserName;
+		return System.Environment.GetEnvironmentVariable("BREAKFAST_USER") ?? "Player";
 	}
 }

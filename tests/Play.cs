@@ -1,6 +1,8 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -12,6 +14,7 @@ public static class Play
     {
         Engine.Reset();
         Random.InitState(1);
+        LevelResults.currentScores = null;
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "bc-tests", Path.GetRandomFileName());
         Scenes.Register();
         SceneManager.LoadScene(Scenes.Boot);
@@ -25,6 +28,14 @@ public static class Play
         Engine.Step();
     }
 
+    /// <summary>Presses the visible button of that name, as the host's click command does.</summary>
+    public static void Click(string name)
+    {
+        Object.FindObjectsOfType<Button>().First(b => b.name == name).onClick.Invoke();
+        Engine.Step();
+    }
+
     public static GameObject Find(string name) => Scenes.Find(name);
-    public static string Text(string name) => Find(name).GetComponent<UnityEngine.UI.Text>().text;
+    public static bool Active(string name) => Find(name).activeInHierarchy;
+    public static string Text(string name) => Find(name).GetComponent<Text>().text;
 }

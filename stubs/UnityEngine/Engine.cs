@@ -25,6 +25,7 @@ namespace UnityEngine
         private static float _fixedTime;
         internal static int building;
         internal static string loadingScene, activeScene = "Untitled";
+        internal static readonly List<System.Threading.Tasks.Task> requests = new List<System.Threading.Tasks.Task>();
 
         internal sealed class Invocation
         {
@@ -90,6 +91,19 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Runs frames while a web request is in flight, and one more when the last is answered,
+        /// so its coroutine goes on; gives up after the real-time timeout.</summary>
+        public static void Settle(float timeoutSeconds = 5f)
+        {
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            while (requests.Count > 0 && clock.Elapsed.TotalSeconds < timeoutSeconds)
+            {
+                System.Threading.Tasks.Task.WaitAll(requests.ToArray(), 16);
+                requests.RemoveAll(t => t.IsCompleted);
+                Step();
+            }
+        }
+
         /// <summary>Forgets every object, scene, input and timer, for a fresh start.</summary>
         public static void Reset()
         {
@@ -98,7 +112,7 @@ namespace UnityEngine
                 go.destroyed = true;
                 foreach (Component c in go.components) c.destroyed = true;
             }
-            objects.Clear(); coroutines.Clear(); invokes.Clear(); _destroyQueue.Clear(); _scenes.Clear();
+            objects.Clear(); requests.Clear(); coroutines.Clear(); invokes.Clear(); _destroyQueue.Clear(); _scenes.Clear();
             _input.Clear(); _lastInput.Clear(); _nextInput.Clear();
             _fixedTime = 0; building = 0; activeScene = "Untitled";
             Time.Reset();
