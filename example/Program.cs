@@ -62,7 +62,7 @@ public static class Program
             case "throw": UnityEngine.Object.FindObjectOfType<ObjectThrower>().ThrowObjects(n[0], n[1], n[2], 0f, 0f, 0f); break;
             case "look":
                 Collider collider = target.GetComponentInChildren<Collider>(true);
-                Console.WriteLine($"{target.name}: position {target.transform.position}, scale {target.transform.localScale}, active {target.activeInHierarchy}"
+                Console.WriteLine($"{target.name}: position {target.transform.position}, rotation {target.transform.localEulerAngles}, scale {target.transform.localScale}, active {target.activeInHierarchy}"
                     + (collider != null ? $", collider {(collider.enabled ? "on" : "off")}" : ""));
                 break;
             default: return false;

@@ -222,8 +222,7 @@ public static partial class Scenes
         var level = root.AddComponent<Level>();
         level.levelData = data;
         level.levelAudio = Obj("Music", root.transform, typeof(LevelAudio)).GetComponent<LevelAudio>();
-        GameObject kill = Obj("KillZone", root.transform, typeof(KillZone), typeof(BoxCollider));
-        kill.transform.position = new Vector3(0, -10, 0);
+        GameObject kill = At(Obj("KillZone", root.transform, typeof(KillZone), typeof(BoxCollider)), 0, -10, 0);
         kill.GetComponent<BoxCollider>().size = new Vector3(100, 2, 100);
         kill.GetComponent<BoxCollider>().isTrigger = true;
         level.killZone = kill.GetComponent<KillZone>();
@@ -232,7 +231,7 @@ public static partial class Scenes
         bounds.GetComponent<BoxCollider>().enabled = false;
         level.primaryBounds = bounds.GetComponent<BoundsLogic>();
         level.primaryBounds.area = bounds.GetComponent<BoxCollider>();
-        level.playerSpawnPoints = new[] { -2f, 2f }.Select((x, i) => Place(Obj("Spawn" + (i + 1), root.transform).transform, x, 0)).ToArray();
+        level.playerSpawnPoints = new[] { -2f, 2f }.Select((x, i) => At(Obj("Spawn" + (i + 1), root.transform), x, 0, 0).transform).ToArray();
         level.levelEffect = Obj("Effects", root.transform);
         level.activeOutlines = new List<Outline>();
 
@@ -242,22 +241,13 @@ public static partial class Scenes
             ObjectiveData objective = data.objectives[i % data.objectives.Count];
             string name = objective.foodType.ToString() + (i + 1);
             Type kind = data.objectiveType == Kind.accumulative ? typeof(Constructable) : typeof(CookableFood);
-            GameObject food = Obj(name, root.transform, kind, typeof(GUICookingIndicator), typeof(Outline));
-            Place(food.transform, versus ? (i < data.objectives.Count ? -3 : 3) : i - 1, 1);
+            GameObject food = At(Obj(name, root.transform, kind, typeof(GUICookingIndicator), typeof(Outline)), versus ? (i < data.objectives.Count ? -3 : 3) : i - 1, 1, 0);
             if (food.GetComponent<CookableFood>() != null) food.GetComponent<CookableFood>().foodType = objective.foodType;
             else food.GetComponent<Constructable>().foodType = objective.foodType;
         }
-        GameObject butter = Obj("Butter", root.transform, typeof(Butter), typeof(Rigidbody), typeof(BoxCollider));
-        butter.tag = "Butter";
-        Place(butter.transform, 0, 1).position += new Vector3(0, 0, 3);
+        At(Obj("Butter", root.transform, typeof(Butter), typeof(Rigidbody), typeof(BoxCollider)), 0, 1, 3).tag = "Butter";
         if (data.sceneName == "Kitchen") AddKitchenProps(root.transform);
         if (data.gameMode == Mode.Sumo) AddSumoTable(root.transform);
-    }
-
-    private static Transform Place(Transform t, float x, float y)
-    {
-        t.position = new Vector3(x, y, 0);
-        return t;
     }
 
     /// <summary>A new object under the parent, with the components; a UI one under a UI parent.</summary>

@@ -1,5 +1,6 @@
 // Stand-in for Unity's math types (UnityEngine: Vector2, Vector3, Quaternion, Color, Rect,
-// Bounds, Mathf, Random): only the members the game calls, computed for real.
+// Bounds, Mathf, Random): only the members the game calls, computed for real; a rotation is
+// kept as Euler angles.
 using System;
 
 namespace UnityEngine
@@ -8,10 +9,8 @@ namespace UnityEngine
     {
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
-        public static Vector2 zero => new Vector2(0, 0);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-        public override string ToString() => $"({x:F1}, {y:F1})";
     }
 
     public struct Vector3
@@ -24,7 +23,6 @@ namespace UnityEngine
         public static Vector3 up => new Vector3(0, 1, 0);
         public static Vector3 down => new Vector3(0, -1, 0);
         public static Vector3 right => new Vector3(1, 0, 0);
-        public static Vector3 forward => new Vector3(0, 0, 1);
         public float magnitude => MathF.Sqrt(x * x + y * y + z * z);
         public Vector3 normalized { get { float m = magnitude; return m > 1e-6f ? this / m : zero; } }
         public float this[int i]
@@ -43,62 +41,18 @@ namespace UnityEngine
         public override bool Equals(object o) => o is Vector3 v && v == this;
         public override int GetHashCode() => HashCode.Combine(x, y, z);
         public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
-        public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
         public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
-        public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => LerpUnclamped(a, b, Mathf.Clamp01(t));
         public static Vector3 LerpUnclamped(Vector3 a, Vector3 b, float t) => a + (b - a) * t;
         public override string ToString() => $"({x:F1}, {y:F1}, {z:F1})";
     }
 
+    /// <summary>A rotation, kept plainly as its Euler angles.</summary>
     public struct Quaternion
     {
-        public float x, y, z, w;
-        public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
-        public static Quaternion identity => new Quaternion(0, 0, 0, 1);
-
-        /// <summary>Unity's order: z, then x, then y.</summary>
-        public static Quaternion Euler(float ex, float ey, float ez)
-        {
-            float r = Mathf.Deg2Rad * 0.5f;
-            Quaternion qx = new Quaternion(MathF.Sin(ex * r), 0, 0, MathF.Cos(ex * r));
-            Quaternion qy = new Quaternion(0, MathF.Sin(ey * r), 0, MathF.Cos(ey * r));
-            Quaternion qz = new Quaternion(0, 0, MathF.Sin(ez * r), MathF.Cos(ez * r));
-            return qy * qx * qz;
-        }
-        public static Quaternion Euler(Vector3 e) => Euler(e.x, e.y, e.z);
-        public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
-
-        public Vector3 eulerAngles
-        {
-            get
-            {
-                float sx = Mathf.Clamp(2 * (w * x - y * z), -1, 1);
-                float ax = MathF.Asin(sx), ay, az;
-                if (MathF.Abs(sx) < 0.9999f)
-                {
-                    ay = MathF.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y));
-                    az = MathF.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z));
-                }
-                else
-                {
-                    ay = MathF.Atan2(-2 * (x * z - w * y), 1 - 2 * (y * y + z * z));
-                    az = 0;
-                }
-                return new Vector3(Mathf.Repeat(ax * Mathf.Rad2Deg, 360), Mathf.Repeat(ay * Mathf.Rad2Deg, 360), Mathf.Repeat(az * Mathf.Rad2Deg, 360));
-            }
-        }
-
-        public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
-            a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
-            a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
-            a.w * b.z + a.z * b.w + a.x * b.y - a.y * b.x,
-            a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
-
-        public static Vector3 operator *(Quaternion q, Vector3 v)
-        {
-            Quaternion r = q * new Quaternion(v.x, v.y, v.z, 0) * Inverse(q);
-            return new Vector3(r.x, r.y, r.z);
-        }
+        private Vector3 _euler;
+        public static Quaternion identity => default;
+        public static Quaternion Euler(Vector3 euler) => new Quaternion { _euler = euler };
+        public Vector3 eulerAngles => _euler;
     }
 
     public struct Color
@@ -108,13 +62,11 @@ namespace UnityEngine
         public static Color white => new Color(1, 1, 1);
         public static Color black => new Color(0, 0, 0);
         public static Color red => new Color(1, 0, 0);
-        public static Color clear => new Color(0, 0, 0, 0);
         public static Color operator /(Color c, float d) => new Color(c.r / d, c.g / d, c.b / d, c.a / d);
         public static bool operator ==(Color p, Color q) => p.r == q.r && p.g == q.g && p.b == q.b && p.a == q.a;
         public static bool operator !=(Color p, Color q) => !(p == q);
         public override bool Equals(object o) => o is Color c && c == this;
         public override int GetHashCode() => HashCode.Combine(r, g, b, a);
-        public override string ToString() => $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
     }
 
     public struct Rect
@@ -169,11 +121,9 @@ namespace UnityEngine
         public static float Clamp01(float v) => Clamp(v, 0f, 1f);
         public static float Abs(float v) => MathF.Abs(v);
         public static int Abs(int v) => Math.Abs(v);
-        public static float Min(float a, float b) => MathF.Min(a, b);
         public static float Max(float a, float b) => MathF.Max(a, b);
         public static float Sin(float v) => MathF.Sin(v);
         public static float Ceil(float v) => MathF.Ceiling(v);
-        public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
         public static float Repeat(float t, float length) => t - MathF.Floor(t / length) * length;
         public static bool Approximately(float a, float b) => MathF.Abs(a - b) < MathF.Max(1e-6f * MathF.Max(MathF.Abs(a), MathF.Abs(b)), 1e-6f);
     }

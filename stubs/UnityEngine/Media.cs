@@ -19,12 +19,10 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f;
-        public bool isPlaying { get; private set; }
         /// <summary>Every clip played on this source, in order.</summary>
         public readonly List<AudioClip> played = new List<AudioClip>();
-        public void Play() { isPlaying = true; played.Add(clip); }
-        public void PlayDelayed(float delay) => Play();
-        public void Stop() => isPlaying = false;
+        public void PlayDelayed(float delay) => played.Add(clip);
+        public void Stop() { }
         public void PlayOneShot(AudioClip oneShot, float volumeScale = 1f) => played.Add(oneShot);
     }
 

@@ -11,13 +11,10 @@ namespace UnityEngine
         [System.NonSerialized] internal bool started;
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-        public void StopAllCoroutines() => Engine.StopCoroutines(this);
         public void Invoke(string methodName, float time) => Engine.invokes.Add(new Engine.Invocation(this, methodName, Time.time + time, -1f));
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             Engine.invokes.Add(new Engine.Invocation(this, methodName, Time.time + time, repeatRate));
         public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.target == this && i.method == methodName);
-        public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.target == this);
-        public bool IsInvoking(string methodName) => Engine.invokes.Exists(i => i.target == this && i.method == methodName);
     }
 
     public class YieldInstruction { }

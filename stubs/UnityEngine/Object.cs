@@ -34,8 +34,6 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Transform parent) where T : Object => Instantiate(original, parent, null, null);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
             Instantiate(original, null, position, rotation);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object =>
-            Instantiate(original, parent, position, rotation);
 
         private static T Instantiate<T>(T original, Transform parent, Vector3? position, Quaternion? rotation) where T : Object
         {
@@ -122,7 +120,6 @@ namespace UnityEngine
         public string tag { get; set; } = "Untagged";
         public GameObject gameObject => this;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
@@ -207,7 +204,6 @@ namespace UnityEngine
             get => _enabled;
             set { if (_enabled == value) return; _enabled = value; if (gameObject != null) Engine.Refresh(gameObject); }
         }
-        public bool isActiveAndEnabled => enabled && gameObject.activeInHierarchy;
     }
 
     public class ScriptableObject : Object

@@ -9,12 +9,6 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) =>
             Engine.LoadScene(sceneName, mode == LoadSceneMode.Additive);
 
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
-        {
-            LoadScene(sceneName, mode);
-            return new AsyncOperation();
-        }
-
         public static AsyncOperation UnloadSceneAsync(string sceneName)
         {
             Engine.UnloadScene(sceneName);

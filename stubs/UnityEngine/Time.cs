@@ -12,7 +12,6 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
-        public static float realtimeSinceStartup => unscaledTime;
         public static float fixedDeltaTime = 0.02f;
         public static int frameCount { get; private set; }
 
@@ -49,7 +48,6 @@ namespace UnityEngine
         public static bool isDebugBuild { get; set; } = true;
         public static void Log(object message) => output.WriteLine(message);
         public static void LogWarning(object message) => output.WriteLine("Warning: " + message);
-        public static void LogError(object message) => output.WriteLine("Error: " + message);
     }
 
     public static class Application

@@ -1,5 +1,6 @@
 // Stand-in for Unity's Transform and RectTransform (UnityEngine): a hierarchy with local
-// position, rotation (kept as Euler angles) and scale, and the world values derived from it.
+// position, rotation (kept as Euler angles) and scale, and the world values derived from it
+// plainly: offsets scale with the parent, and rotations add up without turning offsets.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -27,40 +28,29 @@ namespace UnityEngine
             Engine.Refresh(gameObject);
         }
 
-        public Quaternion localRotation
+        /// <summary>The world rotation: the Euler angles of the hierarchy add up.</summary>
+        public Vector3 eulerAngles
         {
-            get => Quaternion.Euler(localEulerAngles);
-            set => localEulerAngles = value.eulerAngles;
+            get => _parent == null ? localEulerAngles : _parent.eulerAngles + localEulerAngles;
+            set => localEulerAngles = _parent == null ? value : value - _parent.eulerAngles;
         }
 
-        public Quaternion rotation
-        {
-            get => _parent == null ? localRotation : _parent.rotation * localRotation;
-            set => localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value;
-        }
-
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
+        public Quaternion rotation { get => Quaternion.Euler(eulerAngles); set => eulerAngles = value.eulerAngles; }
 
         public Vector3 lossyScale => _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale);
 
+        /// <summary>The world position: the parent's, plus the local position in the parent's scale.</summary>
         public Vector3 position
         {
-            get => _parent == null ? localPosition : _parent.TransformPoint(localPosition);
+            get => _parent == null ? localPosition : _parent.position + Vector3.Scale(_parent.lossyScale, localPosition);
             set
             {
-                if (_parent == null) { localPosition = value; return; }
-                Vector3 s = _parent.lossyScale, local = Quaternion.Inverse(_parent.rotation) * (value - _parent.position);
-                localPosition = new Vector3(local.x / s.x, local.y / s.y, local.z / s.z);
+                Vector3 s = _parent == null ? Vector3.one : _parent.lossyScale, d = _parent == null ? value : value - _parent.position;
+                localPosition = new Vector3(d.x / s.x, d.y / s.y, d.z / s.z);
             }
         }
-
-        public Vector3 TransformPoint(Vector3 local) => position + rotation * Vector3.Scale(lossyScale, local);
     }
 
-    /// <summary>A UI transform: its anchored position is its local position.</summary>
-    public class RectTransform : Transform
-    {
-        public Vector2 anchoredPosition { get => localPosition; set => localPosition = new Vector3(value.x, value.y, localPosition.z); }
-        public Vector2 sizeDelta;
-    }
+    /// <summary>A UI transform; its anchored position is its local position.</summary>
+    public class RectTransform : Transform { }
 }
