@@ -246,6 +246,7 @@ public static partial class Scenes
             else food.GetComponent<Constructable>().foodType = objective.foodType;
         }
         At(Obj("Butter", root.transform, typeof(Butter), typeof(Rigidbody), typeof(BoxCollider)), 0, 1, 3).tag = "Butter";
+        if (versus) Wire(Obj("VsSplash", root.transform, typeof(GUIVs)).GetComponent<GUIVs>());
         if (data.sceneName == "Kitchen") AddKitchenProps(root.transform);
         if (data.gameMode == Mode.Sumo) AddSumoTable(root.transform);
     }

@@ -172,6 +172,22 @@ public class LevelTests
     }
 
     [Fact]
+    public void OutlinesCollectedTurnOffAndOnAndSkippingFailsTheLevel()
+    {
+        Play.Boot();
+        Club.EnterLoader("Kitchen", TheBreakfastClub.GameState.Initialise, null);
+        Level level = Club.CurrentLevel;
+        level.GetAllActiveOutlines();
+        Assert.Equal(3, level.activeOutlines.Count);
+        level.TurnOffOutlines();
+        Assert.DoesNotContain(level.activeOutlines, o => o.enabled);
+        level.TurnOnOutlines();
+        Assert.All(level.activeOutlines, o => Assert.True(o.enabled));
+        level.SkipLevel();
+        Assert.Equal(LevelResults.Result.Failed, Club.levelResults.result);
+    }
+
+    [Fact]
     public void DebugBuildKeysFastForwardAndSkipObjectives()
     {
         Play.Boot();

@@ -35,6 +35,9 @@ public class VersusTests
         Play.Press("Horizontal", -1f);
         Play.Click("Food Fight");
         Assert.Same(Club.versusLevels[GUIRandomLevelSelect.chosenIndexes[0]], Club.CurrentLevel.levelData);
+        Engine.Run(1f);
+        GUIVs splash = Object.FindObjectOfType<GUIVs>();
+        Assert.Equal((0f, 0.85757f), (splash.blue.localPosition.y, splash.vs.localScale.x));
         WinRound("Alpha0");
         Assert.Equal(new[] { 0, 1 }, LevelResults.currentScores);
         Assert.Same(Club.versusLevels[GUIRandomLevelSelect.chosenIndexes[1]], Club.CurrentLevel.levelData);
