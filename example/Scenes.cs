@@ -141,6 +141,9 @@ public static partial class Scenes
         results.go_objectives = Enumerable.Range(1, 3).Select(i => Obj("Objective" + i, results.transform)).ToArray();
         results.img_icons = results.go_objectives.Select(o => Obj("Icon", o.transform, typeof(Image)).GetComponent<Image>()).ToArray();
         results.txt_itemCounts = results.go_objectives.Select(o => Obj("Count", o.transform, typeof(Text)).GetComponent<Text>()).ToArray();
+        results.trn_dial = (RectTransform)Obj("trn_dial", results.transform).transform;
+        results.img_dialFill = Obj("img_dialFill", results.trn_dial, typeof(Image)).GetComponent<Image>();
+        results.img_dial = Obj("img_dial", results.trn_dial, typeof(Image)).GetComponent<Image>();
         results.localisedTimeString = new LocalisedTextData { English = "TIME" };
 
         GUIEndRoundMenu round = menu.guiEndRoundMenu = View<GUIEndRoundMenu>(canvas, menu, "RoundEnd");
