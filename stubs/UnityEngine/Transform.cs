@@ -51,6 +51,6 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>A UI transform; its anchored position is its local position.</summary>
+    /// <summary>A UI transform.</summary>
     public class RectTransform : Transform { }
 }
