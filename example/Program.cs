@@ -27,7 +27,8 @@ public static class Program
         {
             try
             {
-                if (Do(line.Trim().Split(' ', 2)[0], line.Trim().Contains(' ') ? line.Trim().Split(' ', 2)[1] : "")) Print();
+                string[] words = line.Trim().Split(' ', 2);
+                if (Do(words[0], words.Length > 1 ? words[1] : "")) Print();
                 else Console.WriteLine("? " + line);
             }
             catch (Exception e)
