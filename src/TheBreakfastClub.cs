@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -87,7 +88,7 @@ public class TheBreakfastClub : MonoBehaviour
 
 	/// <summary>
 	/// Loads a level's scene beside the boot scene, with the preview as the loading image, and
-	/// starts it: objectives and clock from its data, then the Game state.
+	/// keeps the given state while it loads.
 	/// </summary>
 	public void EnterLoader(string _sceneName, GameState _state, Sprite _preview)
 	{
@@ -98,6 +99,16 @@ public class TheBreakfastClub : MonoBehaviour
 		guiFade.FadeIn();
 
 		SceneManager.LoadScene(_sceneName, LoadSceneMode.Additive);
+		StartCoroutine(StartLevel());
+	}
+
+	/// <summary>
+	/// The scene loads in the next frame, where its level makes itself CurrentLevel; then the level
+	/// starts: objectives and clock from its data, then the Game state.
+	/// </summary>
+	private IEnumerator StartLevel()
+	{
+		yield return null;
 		LevelData data = CurrentLevel.levelData;
 		CurrentLevel.LevelComplete += OnLevelComplete;
 

@@ -14,6 +14,13 @@ public class LevelTests
         Engine.Step();
     }
 
+    /// <summary>Starts a level as the menus do; its scene loads in the next frame.</summary>
+    private static void Enter(string scene)
+    {
+        Club.EnterLoader(scene, TheBreakfastClub.GameState.Initialise, null);
+        Engine.Step();
+    }
+
     private static void Right()
     {
         Play.Press("Horizontal", 1f);
@@ -36,6 +43,8 @@ public class LevelTests
         Assert.True(Club.CurrentLevel == null && Play.Active("LevelSelect"));
         Play.Press("Horizontal", -1f);
         Play.Press("Action");
+        Assert.Equal(TheBreakfastClub.GameState.Initialise, Club.currentState);
+        Engine.Step();
         Assert.Equal("Picnic", Club.CurrentLevel.levelData.sceneName);
         Assert.Equal(TheBreakfastClub.GameState.Game, Club.currentState);
     }
@@ -57,6 +66,7 @@ public class LevelTests
         Play.Click("Local Game");
         Play.Click("Standard");
         Play.Press("Action");
+        Engine.Step();
         Assert.Equal(90f, Clock.Instance.currentTime);
         Assert.Equal(new Vector3(-2, 0, 0), Club.playerCache.playerTokens[0].transform.position);
         Engine.Run(10f);
@@ -86,12 +96,12 @@ public class LevelTests
         Play.Boot();
         foreach (float seconds in new[] { 20f, 30f, 10f })
         {
-            Club.EnterLoader("Kitchen", TheBreakfastClub.GameState.Initialise, null);
+            Enter("Kitchen");
             Engine.Run(seconds);
             Cook("Egg1", "Toast2", "Bacon3");
             Assert.Equal(seconds == 30f ? LevelResults.Result.Complete : LevelResults.Result.CompleteNewBest, Club.levelResults.result);
         }
-        Club.EnterLoader("Kitchen", TheBreakfastClub.GameState.Initialise, null);
+        Enter("Kitchen");
         Engine.Run(91f);
         Assert.Equal(LevelResults.Result.OutOfTime, Club.levelResults.result);
         Assert.True(Play.Active("lbl_outOfTime") && !Play.Active("lbl_levelTime"));
@@ -104,7 +114,7 @@ public class LevelTests
     public void FoodFightSidesFollowXAndTheFirstFullListWinsTheRound()
     {
         Play.Boot();
-        Club.EnterLoader("Grill", TheBreakfastClub.GameState.Initialise, null);
+        Enter("Grill");
         Assert.Equal(TeamID.TeamA, Play.Find("Burger1").GetComponent<CookableFood>().teamID);
         Assert.Equal(TeamID.TeamB, Play.Find("Burger3").GetComponent<CookableFood>().teamID);
         Cook("Burger3", "Burger1", "Burger4");
@@ -119,7 +129,7 @@ public class LevelTests
     public void AccumulativeBonusTimeIsCappedAtMaxTimeAndShownWithTheCount()
     {
         Play.Boot();
-        Club.EnterLoader("Diner", TheBreakfastClub.GameState.Initialise, null);
+        Enter("Diner");
         Clock.Instance.currentTime = 50f;
         Play.Press("Alpha5");
         Assert.Equal(58f, Clock.Instance.currentTime, 1);
@@ -141,8 +151,7 @@ public class LevelTests
     public void TimeRunningOutDecidesByTheCounts(int teamA, int teamB, bool won, TeamID winner)
     {
         Play.Boot();
-        Club.EnterLoader("Grill", TheBreakfastClub.GameState.Initialise, null);
-        Engine.Step();
+        Enter("Grill");
         var outcomes = new List<(bool, TeamID)>();
         Club.CurrentLevel.LevelComplete += (result, team) => outcomes.Add((result, team));
         Club.CurrentLevel.objectiveProgressCount = teamA;
@@ -155,8 +164,7 @@ public class LevelTests
     public void KillZoneResetsFallenThingsInPracticeAndFailsTheLevelWithEffects()
     {
         Play.Boot();
-        Club.EnterLoader("Kitchen", TheBreakfastClub.GameState.Initialise, null);
-        Engine.Step();
+        Enter("Kitchen");
         Transform butter = Play.Find("Butter").transform;
         Vector3 start = butter.position;
         butter.position = new Vector3(0, -10, 0);
@@ -175,7 +183,7 @@ public class LevelTests
     public void OutlinesCollectedTurnOffAndOnAndSkippingFailsTheLevel()
     {
         Play.Boot();
-        Club.EnterLoader("Kitchen", TheBreakfastClub.GameState.Initialise, null);
+        Enter("Kitchen");
         Level level = Club.CurrentLevel;
         level.GetAllActiveOutlines();
         Assert.Equal(3, level.activeOutlines.Count);
@@ -191,7 +199,7 @@ public class LevelTests
     public void DebugBuildKeysFastForwardAndSkipObjectives()
     {
         Play.Boot();
-        Club.EnterLoader("Grill", TheBreakfastClub.GameState.Initialise, null);
+        Enter("Grill");
         Play.Press("Alpha2");
         Assert.Equal(25f, Time.timeScale);
         Engine.Step();

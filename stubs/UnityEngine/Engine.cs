@@ -19,6 +19,7 @@ namespace UnityEngine
         internal static readonly List<Invocation> invokes = new List<Invocation>();
         private static readonly List<(Object obj, float time)> _destroyQueue = new List<(Object, float)>();
         private static readonly Dictionary<string, Action> _scenes = new Dictionary<string, Action>();
+        private static readonly List<(string name, bool additive)> _loads = new List<(string, bool)>();
         private static readonly Dictionary<(Type, string), MethodInfo> _methods = new Dictionary<(Type, string), MethodInfo>();
         private static Dictionary<string, float> _input = new Dictionary<string, float>(), _lastInput = new Dictionary<string, float>(),
             _nextInput = new Dictionary<string, float>();
@@ -60,6 +61,10 @@ namespace UnityEngine
             _input = _nextInput;
             _nextInput = new Dictionary<string, float>();
             Time.Advance(dt);
+
+            List<(string name, bool additive)> loads = _loads.ToList();
+            _loads.Clear();
+            foreach (var (name, additive) in loads) BuildScene(name, additive);
 
             _fixedTime += Time.deltaTime;
             while (_fixedTime >= Time.fixedDeltaTime)
@@ -112,7 +117,7 @@ namespace UnityEngine
                 go.destroyed = true;
                 foreach (Component c in go.components) c.destroyed = true;
             }
-            objects.Clear(); requests.Clear(); coroutines.Clear(); invokes.Clear(); _destroyQueue.Clear(); _scenes.Clear();
+            objects.Clear(); requests.Clear(); coroutines.Clear(); invokes.Clear(); _destroyQueue.Clear(); _scenes.Clear(); _loads.Clear();
             _input.Clear(); _lastInput.Clear(); _nextInput.Clear();
             _fixedTime = 0; building = 0; activeScene = "Untitled";
             Time.Reset();
@@ -130,10 +135,17 @@ namespace UnityEngine
         private static List<MonoBehaviour> Running() =>
             objects.SelectMany(go => go.components).OfType<MonoBehaviour>().Where(b => b.running && !b.destroyed).ToList();
 
+        /// <summary>Queues a scene: as in Unity, it is built at the start of the next frame.</summary>
         internal static void LoadScene(string name, bool additive)
         {
-            if (!_scenes.TryGetValue(name, out Action build))
+            if (!_scenes.ContainsKey(name))
                 throw new ArgumentException($"Scene '{name}' couldn't be loaded because it has not been registered");
+            _loads.Add((name, additive));
+        }
+
+        private static void BuildScene(string name, bool additive)
+        {
+            Action build = _scenes[name];
             if (!additive)
                 foreach (GameObject root in Roots(s => s != Persistent)) DestroyNow(root);
             building++;

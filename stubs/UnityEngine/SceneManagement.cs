@@ -1,5 +1,5 @@
 // Stand-in for Unity's UnityEngine.SceneManagement: loads a scene by name from what the host
-// registered (Engine.RegisterScene) and unloads it by destroying its objects.
+// registered (Engine.RegisterScene), in the next frame, and unloads it by destroying its objects.
 namespace UnityEngine.SceneManagement
 {
     public enum LoadSceneMode { Single, Additive }
