@@ -60,16 +60,14 @@ public static class LeaderboardProvider
 	}
 
 	/// <summary>
-	/// Asks the server and calls back with its board, or with a null board and "No Connection" when
-	/// it cannot be reached.
+	/// Asks the server and calls back with its board, after NetworkDataRequested, or with a null
+	/// board and "No Connection" when it cannot be reached.
 	/// </summary>
 	private static IEnumerator Request(string _query, Action<Leaderboard, string> _callback)
 	{
 		using (UnityWebRequest _request = UnityWebRequest.Get(ServerUrl + _query))
 		{
-			UnityWebRequestAsyncOperation _operation = _request.SendWebRequest();
-			NetworkDataRequested?.Invoke();
-			yield return _operation;
+			yield return _request.SendWebRequest();
 
 			if (_request.result != UnityWebRequest.Result.Success)
 			{
@@ -77,6 +75,10 @@ public static class LeaderboardProvider
 			}
 			else
 			{
+				if (NetworkDataRequested != null)
+				{
+					NetworkDataRequested.Invoke();
+				}
 				_callback(JsonSerializer.Deserialize<Leaderboard>(_request.downloadHandler.text, JSON), "OK");
 			}
 		}

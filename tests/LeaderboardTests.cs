@@ -84,8 +84,10 @@ public class LeaderboardTests : IDisposable
         _server.Stop();
         Click("Leaderboards");
         Engine.Settle();
+        PageRight();
 
         Assert.True(Play.Find("trn_noConnection").activeSelf);
+        Assert.False(Play.Find("trn_dataRequested").activeSelf);
         Assert.False(Play.Find("trn_loading").activeSelf);
         Assert.Empty(Rows());
     }
