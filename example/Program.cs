@@ -91,7 +91,7 @@ public static class Program
                 else if (image != null && (image.overrideSprite ?? image.sprite) != null) parts.Add($"{t.name}: {(image.overrideSprite ?? image.sprite).name}");
                 else if (image != null && image.fillAmount < 1f) parts.Add($"{t.name}: {image.fillAmount:0.00}");
                 else if (t.name.EndsWith("Knob")) parts.Add($"{t.name}: {Mathf.Repeat(t.localEulerAngles.z + 180f, 360f) - 180f:0}°");
-                else if (image != null || t.GetComponents<Component>().Length == 1) parts.Add(t.name);
+                else if (image != null || t.GetComponents<Component>().Length == 1 || t.GetComponent<Button>() != null) parts.Add(t.name);
             }
             if (Selectable.current != null && Selectable.current.gameObject.activeInHierarchy && Selectable.current.GetComponentInParent<GUIMenuView>().transform == view)
                 parts.Add("selected: " + Selectable.current.name);
