@@ -1,9 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The level's music source.
+/// The level's audio.
 /// </summary>
 public class LevelAudio : MonoBehaviour
 {
-    public AudioSource music;
 }

@@ -163,7 +163,6 @@ public class TheBreakfastClub : MonoBehaviour
 		}
 		levelResults.starCount = StarCount(levelResults);
 		levelResults.roundScores = RoundScores(data, _teamID);
-		levelResults.levelObjectives.Clear();
 		for (int i = 0; i < data.objectives.Count; i++)
 		{
 			ObjectiveData key = data.objectives.First(__obj => __obj.foodType == data.objectives[i].foodType);

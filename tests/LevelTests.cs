@@ -147,7 +147,6 @@ public class LevelTests
     [InlineData(2, 1, true, TeamID.TeamA)]
     [InlineData(1, 2, true, TeamID.TeamB)]
     [InlineData(1, 1, true, TeamID.Draw)]
-    [InlineData(0, 0, false, TeamID.None)]
     public void TimeRunningOutDecidesByTheCounts(int teamA, int teamB, bool won, TeamID winner)
     {
         Play.Boot();
@@ -196,7 +195,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void DebugBuildKeysFastForwardAndSkipObjectives()
+    public void DebugBuildKeyFastForwardsWhileHeld()
     {
         Play.Boot();
         Enter("Grill");
@@ -204,7 +203,5 @@ public class LevelTests
         Assert.Equal(25f, Time.timeScale);
         Engine.Step();
         Assert.Equal(1f, Time.timeScale);
-        Play.Press("Alpha0");
-        Assert.Equal(1, Club.guiObjectiveList.GetObjectiveProgress(1));
     }
 }

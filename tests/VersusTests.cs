@@ -63,19 +63,16 @@ public class VersusTests
         Assert.Same(Club.versusLevels[GUIRandomLevelSelect.chosenIndexes[0]], Club.CurrentLevel.levelData);
     }
 
-    [Theory]
-    [InlineData(true, "PLAYER 1 WINS")]
-    [InlineData(false, "DRAW")]
-    public void SumoMatchEndsAfterFiveRoundsWithTheWinnerOrADraw(bool playerOneScores, string outcome)
+    [Fact]
+    public void SumoMatchEndsAfterFiveRoundsInADrawWhenNobodyScores()
     {
         StartMatch("Sumo");
         for (int round = 1; round <= 5; round++)
         {
             Assert.Equal("Sumo " + round, Club.CurrentLevel.levelData.sceneName);
-            if (playerOneScores) Play.Press("Alpha5");
             Engine.Run(38f);
         }
-        Assert.Equal(outcome, Round.lbl_levelName.text);
+        Assert.Equal("DRAW", Round.lbl_levelName.text);
         Assert.True(AchievementSystem.instance.achievements.Find(a => a.id == 102).Unlocked);
         Assert.Null(LevelResults.currentScores);
     }

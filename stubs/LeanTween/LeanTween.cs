@@ -8,7 +8,7 @@ using UnityEngine;
 
 public enum LeanTweenType
 {
-    notUsed, linear, easeInQuad, easeOutQuad, easeInOutSine, easeOutExpo, easeInOutQuint,
+    linear, easeInQuad, easeInOutSine, easeOutExpo, easeInOutQuint,
     easeOutElastic, easeInOutElastic, easeInOutBounce, easeOutBack, punch
 }
 

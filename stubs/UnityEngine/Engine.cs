@@ -162,8 +162,6 @@ namespace UnityEngine
             foreach (GameObject root in Roots(s => s == name)) QueueDestroy(root, 0f);
         }
 
-        internal static bool IsLoaded(string name) => Roots(s => s == name).Any();
-
         private static List<GameObject> Roots(Func<string, bool> scene) =>
             objects.Where(go => !go.destroyed && go.transform.parent == null && scene(go.scene)).ToList();
 

@@ -1,10 +1,9 @@
 // Stand-in for Unity's immediate-mode GUI and gizmos (UnityEngine: GUI, GUISkin, GUIStyle,
-// GUIContent, TextAnchor, Gizmos): plain holders that record what they were told to draw.
-using System.Collections.Generic;
+// GUIContent, TextAnchor, Gizmos): plain holders; nothing is drawn.
 
 namespace UnityEngine
 {
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight }
+    public enum TextAnchor { UpperLeft }
 
     public class GUIContent
     {
@@ -29,15 +28,12 @@ namespace UnityEngine
         public static GUISkin skin = new GUISkin();
         public static Color color = Color.white;
         public static Color backgroundColor = Color.white;
-        /// <summary>What was drawn: the rect, the colour, and the text or texture name.</summary>
-        public static readonly List<(Rect rect, Color color, string what)> drawn = new List<(Rect, Color, string)>();
-        public static void Label(Rect position, GUIContent content) => drawn.Add((position, color, content.text));
-        public static void DrawTexture(Rect position, Texture image) => drawn.Add((position, color, image.name));
+        public static void Label(Rect position, GUIContent content) { }
+        public static void DrawTexture(Rect position, Texture image) { }
     }
 
     public static class Gizmos
     {
-        public static Color color = Color.white;
         public static void DrawWireSphere(Vector3 center, float radius) { }
     }
 }

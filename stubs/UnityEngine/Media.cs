@@ -1,7 +1,6 @@
 // Stand-in for Unity's assets and media components (UnityEngine: Sprite, Font, Texture2D,
-// AudioClip, AudioSource, ParticleSystem, MeshFilter, Camera, Screen): plain holders that record
-// what they were told.
-using System.Collections.Generic;
+// AudioClip, AudioSource, ParticleSystem, MeshFilter, Camera, Screen): plain holders; sound and
+// particles are not played.
 
 namespace UnityEngine
 {
@@ -18,19 +17,15 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1f;
-        /// <summary>Every clip played on this source, in order.</summary>
-        public readonly List<AudioClip> played = new List<AudioClip>();
-        public void PlayDelayed(float delay) => played.Add(clip);
+        public void PlayDelayed(float delay) { }
         public void Stop() { }
-        public void PlayOneShot(AudioClip oneShot, float volumeScale = 1f) => played.Add(oneShot);
+        public void PlayOneShot(AudioClip oneShot, float volumeScale = 1f) { }
     }
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-        public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
+        public void Play() { }
+        public void Stop() { }
     }
 
     public class Camera : Behaviour

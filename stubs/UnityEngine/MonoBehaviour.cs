@@ -1,8 +1,7 @@
 // Stand-in for Unity's MonoBehaviour and its coroutines (UnityEngine: MonoBehaviour, Coroutine,
 // YieldInstruction, WaitForSeconds, WaitForSecondsRealtime, AsyncOperation): coroutines with
-// scaled and real-time waits and nested enumerators, and Invoke by method name.
+// frame, scaled and real-time waits and waits on an operation, and Invoke by method name.
 using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -36,42 +35,35 @@ namespace UnityEngine
         public virtual bool isDone => true;
     }
 
-    /// <summary>A running coroutine: a stack of enumerators and what the top one waits for.</summary>
+    /// <summary>A running coroutine: its enumerator and what it waits for.</summary>
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly MonoBehaviour owner;
-        private readonly Stack<IEnumerator> _stack = new Stack<IEnumerator>();
+        private readonly IEnumerator _routine;
         private object _wait;
         private float _until;
         private int _resumeFrame;
         internal bool done;
 
-        internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; _stack.Push(routine); }
+        internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; _routine = routine; }
 
         internal bool Ready => _wait switch
         {
-            Coroutine c => c.done,
             AsyncOperation op => op.isDone,
             WaitForSeconds _ => Time.time >= _until,
             WaitForSecondsRealtime _ => Time.unscaledTime >= _until,
             _ => Time.frameCount >= _resumeFrame,
         };
 
-        /// <summary>Runs until the next yield that waits, or to the end.</summary>
+        /// <summary>Runs to the next yield, or to the end.</summary>
         internal void Advance()
         {
-            while (_stack.Count > 0 && !done)
-            {
-                IEnumerator top = _stack.Peek();
-                if (!top.MoveNext()) { _stack.Pop(); continue; }
-                if (top.Current is IEnumerator inner) { _stack.Push(inner); continue; }
-                _wait = top.Current;
-                if (_wait is WaitForSeconds w) _until = Time.time + w.seconds;
-                if (_wait is WaitForSecondsRealtime r) _until = Time.unscaledTime + r.seconds;
-                _resumeFrame = Time.frameCount + 1;
-                return;
-            }
-            done = true;
+            if (done) return;
+            if (!_routine.MoveNext()) { done = true; return; }
+            _wait = _routine.Current;
+            if (_wait is WaitForSeconds w) _until = Time.time + w.seconds;
+            if (_wait is WaitForSecondsRealtime r) _until = Time.unscaledTime + r.seconds;
+            _resumeFrame = Time.frameCount + 1;
         }
     }
 }

@@ -30,7 +30,6 @@ namespace UnityEngine
         public static void DontDestroyOnLoad(Object obj) =>
             ((obj as Component)?.gameObject ?? (GameObject)obj).transform.root.gameObject.scene = Engine.Persistent;
 
-        public static T Instantiate<T>(T original) where T : Object => Instantiate(original, null, null, null);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => Instantiate(original, parent, null, null);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
             Instantiate(original, null, position, rotation);
@@ -87,23 +86,8 @@ namespace UnityEngine
             }
         }
 
-        private static object Remap(object value, Dictionary<Object, Object> map)
-        {
-            if (value is Object o) return map.TryGetValue(o, out Object mapped) ? mapped : o;
-            if (value is Array array)
-            {
-                Array copy = Array.CreateInstance(array.GetType().GetElementType(), array.Length);
-                for (int i = 0; i < array.Length; i++) copy.SetValue(Remap(array.GetValue(i), map), i);
-                return copy;
-            }
-            if (value is IList list && value.GetType().IsGenericType)
-            {
-                var copy = (IList)Activator.CreateInstance(value.GetType());
-                foreach (object item in list) copy.Add(Remap(item, map));
-                return copy;
-            }
-            return value;
-        }
+        private static object Remap(object value, Dictionary<Object, Object> map) =>
+            value is Object o && map.TryGetValue(o, out Object mapped) ? mapped : value;
 
         public static T[] FindObjectsOfType<T>() where T : Object => FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
         public static Object[] FindObjectsOfType(Type type) =>
@@ -187,11 +171,9 @@ namespace UnityEngine
         public GameObject gameObject { get => _gameObject; internal set => _gameObject = value; }
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public Transform transform => gameObject.transform;
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public bool CompareTag(string t) => gameObject.CompareTag(t);
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T[] GetComponents<T>() => gameObject.GetComponents<T>();
-        public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
     }
 

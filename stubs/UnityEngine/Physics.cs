@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+    public enum ForceMode { VelocityChange }
 
     public class Collider : Component
     {
@@ -29,16 +29,8 @@ namespace UnityEngine
         public float mass = 1f;
         public bool isKinematic;
 
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
-        {
-            switch (mode)
-            {
-                case ForceMode.Force: velocity += force * (Time.fixedDeltaTime / mass); break;
-                case ForceMode.Acceleration: velocity += force * Time.fixedDeltaTime; break;
-                case ForceMode.Impulse: velocity += force / mass; break;
-                case ForceMode.VelocityChange: velocity += force; break;
-            }
-        }
+        /// <summary>VelocityChange, the one mode the game passes: the velocity changes by the force.</summary>
+        public void AddForce(Vector3 force, ForceMode mode) => velocity += force;
 
         public void AddTorque(Vector3 torque) => angularVelocity += torque * (Time.fixedDeltaTime / mass);
     }
@@ -47,16 +39,11 @@ namespace UnityEngine
     {
         public Collider collider;
         public Transform transform;
-        public GameObject gameObject => transform.gameObject;
-        public Rigidbody rigidbody => collider.attachedRigidbody;
     }
 
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
-        public float distance;
-        public Transform transform => collider.transform;
     }
 
     public static class Physics
@@ -78,7 +65,7 @@ namespace UnityEngine
             {
                 if (c.bounds.Contains(origin) || !c.bounds.IntersectRay(origin, direction.normalized, out float d) || d > best) continue;
                 best = d;
-                hit = new RaycastHit { collider = c, distance = d, point = origin + direction.normalized * d };
+                hit = new RaycastHit { collider = c };
             }
             return hit.collider != null;
         }
@@ -113,13 +100,9 @@ namespace UnityEngine
             _touching = touching;
         }
 
-        /// <summary>Sends to the collider's object, and to its body's object when that is another one.</summary>
         private static void Tell(Collider c, string message, object arg)
         {
-            if (!c.Live) return;
-            Engine.SendToObject(c.gameObject, message, arg);
-            Rigidbody body = c.attachedRigidbody;
-            if (body != null && body.gameObject != c.gameObject) Engine.SendToObject(body.gameObject, message, arg);
+            if (c.Live) Engine.SendToObject(c.gameObject, message, arg);
         }
 
         internal static void Reset() => _touching.Clear();

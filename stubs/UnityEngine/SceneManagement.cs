@@ -14,8 +14,5 @@ namespace UnityEngine.SceneManagement
             Engine.UnloadScene(sceneName);
             return new AsyncOperation();
         }
-
-        /// <summary>Whether objects of the scene are loaded (a host-side query, not a Unity API).</summary>
-        public static bool IsLoaded(string sceneName) => Engine.IsLoaded(sceneName);
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for Unity's Time, Input, Debug and Application (UnityEngine): scaled and unscaled
-// frame time, the keys that the host fed for this frame, a log, and the save folder.
+// frame time, the keys that the host fed for this frame, a silent log, and the save folder.
 using System;
 using System.IO;
 
@@ -32,7 +32,7 @@ namespace UnityEngine
         }
     }
 
-    public enum KeyCode { None, Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9, Escape, Return, Space }
+    public enum KeyCode { Alpha0, Alpha2, Alpha5, Alpha9 }
 
     public static class Input
     {
@@ -42,12 +42,10 @@ namespace UnityEngine
 
     public static class Debug
     {
-        /// <summary>Where the log goes; the host may point it at a console.</summary>
-        public static TextWriter output = TextWriter.Null;
-        /// <summary>A development build: the host may turn it off.</summary>
-        public static bool isDebugBuild { get; set; } = true;
-        public static void Log(object message) => output.WriteLine(message);
-        public static void LogWarning(object message) => output.WriteLine("Warning: " + message);
+        /// <summary>A development build.</summary>
+        public static bool isDebugBuild => true;
+        public static void Log(object message) { }
+        public static void LogWarning(object message) { }
     }
 
     public static class Application

@@ -13,18 +13,17 @@ namespace UnityEngine
         public Vector3 localEulerAngles;
         public Vector3 localScale = Vector3.one;
 
-        public Transform parent { get => _parent; set => SetParent(value, true); }
+        public Transform parent => _parent;
         public Transform root => _parent == null ? this : _parent.root;
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
-        public void SetParent(Transform newParent, bool worldPositionStays = true)
+        /// <summary>Every caller keeps the local values (worldPositionStays false).</summary>
+        public void SetParent(Transform newParent, bool worldPositionStays)
         {
-            Vector3 p = position, e = eulerAngles;
             _parent?.children.Remove(this);
             _parent = newParent;
             newParent?.children.Add(this);
-            if (worldPositionStays) { position = p; eulerAngles = e; }
             Engine.Refresh(gameObject);
         }
 

@@ -1,14 +1,14 @@
-// Stand-in for the iTween library (global iTween): MoveBy, ScaleTo and ScaleFrom driven by
-// iTween's Hash keys (x, y, z, scale, time, delay, local, looptype, ignoreTimeScale), run by
-// the LeanTween stand-in's runner. Eases are drawn as a straight line.
+// Stand-in for the iTween library (global iTween): MoveBy (local), ScaleTo and ScaleFrom driven by
+// iTween's Hash keys (x, y, z, scale, time, delay, looptype, ignoreTimeScale), run by the
+// LeanTween stand-in's runner. Eases are drawn as a straight line.
 using System;
 using System.Collections;
 using UnityEngine;
 
 public class iTween
 {
-    public enum EaseType { linear, easeInOutSine, easeOutQuad }
-    public enum LoopType { none, loop, pingPong }
+    public enum EaseType { linear }
+    public enum LoopType { pingPong }
 
     public static Hashtable Hash(params object[] args)
     {
@@ -20,7 +20,7 @@ public class iTween
     private static float Float(Hashtable args, string key, float fallback) =>
         args.Contains(key) ? Convert.ToSingle(args[key]) : fallback;
 
-    /// <summary>The target vector: "scale" or "amount" whole, or the x, y and z keys over a base.</summary>
+    /// <summary>The target vector: "scale" whole, or the x, y and z keys over a base.</summary>
     private static Vector3 Target(Hashtable args, string whole, Vector3 start) =>
         args.Contains(whole) ? (Vector3)args[whole] : new Vector3(Float(args, "x", start.x), Float(args, "y", start.y), Float(args, "z", start.z));
 
@@ -32,14 +32,12 @@ public class iTween
         return tween;
     }
 
+    /// <summary>Every caller moves in local space ("local", true).</summary>
     public static void MoveBy(GameObject target, Hashtable args)
     {
         Transform t = target.transform;
-        bool local = args.Contains("local") && (bool)args["local"];
-        LTDescr tween = local
-            ? LeanTween.Add(target, () => t.localPosition, v => t.localPosition = v, Vector3.zero, Float(args, "time", 1f))
-            : LeanTween.Add(target, () => t.position, v => t.position = v, Vector3.zero, Float(args, "time", 1f));
-        tween.by = Target(args, "amount", Vector3.zero);
+        LTDescr tween = LeanTween.Add(target, () => t.localPosition, v => t.localPosition = v, Vector3.zero, Float(args, "time", 1f));
+        tween.by = new Vector3(Float(args, "x", 0f), Float(args, "y", 0f), Float(args, "z", 0f));
         Configure(tween, args);
     }
 
