@@ -20,9 +20,13 @@ public class iTween
     private static float Float(Hashtable args, string key, float fallback) =>
         args.Contains(key) ? Convert.ToSingle(args[key]) : fallback;
 
-    /// <summary>The target vector: "scale" whole, or the x, y and z keys over a base.</summary>
-    private static Vector3 Target(Hashtable args, string whole, Vector3 start) =>
-        args.Contains(whole) ? (Vector3)args[whole] : new Vector3(Float(args, "x", start.x), Float(args, "y", start.y), Float(args, "z", start.z));
+    /// <summary>The x, y and z keys over a base.</summary>
+    private static Vector3 Axes(Hashtable args, Vector3 start) =>
+        new Vector3(Float(args, "x", start.x), Float(args, "y", start.y), Float(args, "z", start.z));
+
+    /// <summary>The target scale: "scale" whole, or the x, y and z keys over a base.</summary>
+    private static Vector3 Scale(Hashtable args, Vector3 start) =>
+        args.Contains("scale") ? (Vector3)args["scale"] : Axes(args, start);
 
     private static LTDescr Configure(LTDescr tween, Hashtable args)
     {
@@ -37,14 +41,14 @@ public class iTween
     {
         Transform t = target.transform;
         LTDescr tween = LeanTween.Add(target, () => t.localPosition, v => t.localPosition = v, Vector3.zero, Float(args, "time", 1f));
-        tween.by = new Vector3(Float(args, "x", 0f), Float(args, "y", 0f), Float(args, "z", 0f));
+        tween.by = Axes(args, Vector3.zero);
         Configure(tween, args);
     }
 
     public static void ScaleTo(GameObject target, Hashtable args)
     {
         Transform t = target.transform;
-        Configure(LeanTween.Add(target, () => t.localScale, v => t.localScale = v, Target(args, "scale", t.localScale), Float(args, "time", 1f)), args);
+        Configure(LeanTween.Add(target, () => t.localScale, v => t.localScale = v, Scale(args, t.localScale), Float(args, "time", 1f)), args);
     }
 
     public static void ScaleFrom(GameObject target, Hashtable args)
@@ -52,7 +56,7 @@ public class iTween
         Transform t = target.transform;
         Vector3 end = t.localScale;
         LTDescr tween = Configure(LeanTween.Add(target, () => t.localScale, v => t.localScale = v, end, Float(args, "time", 1f)), args);
-        tween.from = Target(args, "scale", end);
+        tween.from = Scale(args, end);
         tween.hasFrom = true;
         t.localScale = tween.from;
     }
