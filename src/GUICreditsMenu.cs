@@ -28,6 +28,9 @@ public class GUICreditsMenu : GUIMenuView
 	protected override void OnDisable()
 	{
 		CancelInvoke("ScrollUp");
+		// The running scroll and its pending reset stop too; OnEnable starts a new pass.
+		LeanTween.cancel(creditText);
+		CancelInvoke("Reset");
 		base.OnDisable();
 	}
 

@@ -57,6 +57,7 @@ public class GUILeaderboardMenu : GUIMenuView
     /// must stay in the same order and length.
     /// </summary>
     private int _levelIndex;
+    private Coroutine _topScoresRequest;                    //The pending request for the shown table's scores
 
     #endregion
 
@@ -234,7 +235,9 @@ public class GUILeaderboardMenu : GUIMenuView
         trn_time.gameObject.SetActive(leaderboardData.levelDatas[_levelIndex].objectiveType == LevelData.ObjectiveType.standard);
         trn_score.gameObject.SetActive(leaderboardData.levelDatas[_levelIndex].objectiveType == LevelData.ObjectiveType.accumulative);
 
-        StartCoroutine(GetTopScores(leaderboardData.tableNames[(int)_levelIndex], PopulateLeaderboard, null));
+        // A reply still pending for the previous table is dropped, so it cannot fill this one's list.
+        if (_topScoresRequest != null) StopCoroutine(_topScoresRequest);
+        _topScoresRequest = StartCoroutine(GetTopScores(leaderboardData.tableNames[(int)_levelIndex], PopulateLeaderboard, null));
     }
     
     protected override void OnBackButtonPressed()

@@ -26,6 +26,7 @@ public class GUILevelSelect : GUIMenuView
     [Header("General")]
     private System.Collections.Generic.List<LevelData> _levelDatas;
     private float _lock = HOR_INPUT_DELAY;
+    private Coroutine _rankRequest;             //The pending request for the shown level's rank
     
 
     [Header("Transforms")]
@@ -192,10 +193,6 @@ public class GUILevelSelect : GUIMenuView
 
         if (_data != null && _data.entries.Count > 0)
         {
-            // Read before the sort below, so the displayed best time is from whatever entry was
-            // first before sorting.
-            TimeSpan formattedTime = TimeSpan.FromMilliseconds(_data.entries[0].time);
-
             if (_levelDatas[_menuIndex].objectiveType == LevelData.ObjectiveType.standard)
             {
                 // Standard levels rank lowest time first; accumulative levels sort ascending by
@@ -207,6 +204,9 @@ public class GUILevelSelect : GUIMenuView
                 _data.entries.Sort(delegate (LeaderboardEntry __a, LeaderboardEntry __b) { return __a.score.CompareTo(__b.score); });
                 _data.entries.Reverse();
             }
+
+            // Read after the sort, so the best time is the fastest entry's.
+            TimeSpan formattedTime = TimeSpan.FromMilliseconds(_data.entries[0].time);
 
             if (_levelDatas[_menuIndex].objectiveType == LevelData.ObjectiveType.standard)
             {
@@ -269,9 +269,11 @@ public class GUILevelSelect : GUIMenuView
             }
         }
 
+        // A rank still pending for the previous level is dropped, so it cannot overwrite this one's.
+        if (_rankRequest != null) StopCoroutine(_rankRequest);
         if (_levelDatas[_menuIndex].useEffects)
         {
-            StartCoroutine(GetRanks(_levelDatas[_menuIndex].leaderboardName, OnGetRankComplete, null));
+            _rankRequest = StartCoroutine(GetRanks(_levelDatas[_menuIndex].leaderboardName, OnGetRankComplete, null));
         }
         else if (_data != null)
         {
@@ -279,7 +281,7 @@ public class GUILevelSelect : GUIMenuView
             // first star.
             for (int i = 0; i < img_stars.Length; i++)
             {
-                if (_data.isPracticeCompleted)
+                if (_data.isPracticeCompleted && i == 0)
                 {
                     img_stars[0].color = Color.white;
                 }

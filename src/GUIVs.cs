@@ -31,10 +31,9 @@ public class GUIVs : MonoBehaviour
 		LeanTween.scaleY(line.gameObject, 5f, 0.35f).setDelay(0.55f);
 		LeanTween.moveLocalX(obejct1.gameObject, -1.18f, 0.35f).setFrom(-3f).setDelay(0.65f).setEase(LeanTweenType.easeInOutQuint);
 		LeanTween.moveLocalX(object2.gameObject, 1.18f, 0.35f).setFrom(3f).setDelay(0.65f).setEase(LeanTweenType.easeInOutQuint);
-		// Bob target is taken from world position y but applied as local y, so the swing centre
-		// depends on the parent's transform.
-		LeanTween.moveLocalY(obejct1.gameObject, obejct1.position.y - 0.1f, 1.35f).setLoopPingPong().setEase(LeanTweenType.easeInOutSine).setDelay(0.65f);
-		LeanTween.moveLocalY(object2.gameObject, object2.position.y + 0.1f, 1.35f).setLoopPingPong().setEase(LeanTweenType.easeInOutSine).setDelay(0.65f);
+		// The emblems bob 0.1 below and above their own local height.
+		LeanTween.moveLocalY(obejct1.gameObject, obejct1.localPosition.y - 0.1f, 1.35f).setLoopPingPong().setEase(LeanTweenType.easeInOutSine).setDelay(0.65f);
+		LeanTween.moveLocalY(object2.gameObject, object2.localPosition.y + 0.1f, 1.35f).setLoopPingPong().setEase(LeanTweenType.easeInOutSine).setDelay(0.65f);
 		LeanTween.rotateY(obejct1.gameObject, 10f, 1.35f).setLoopPingPong().setEase(LeanTweenType.easeInOutSine).setDelay(0.65f);
 		LeanTween.rotateY(object2.gameObject, -10f, 1.35f).setLoopPingPong().setEase(LeanTweenType.easeInOutSine).setDelay(0.65f);
 	}

@@ -361,7 +361,7 @@ public class Level : MonoBehaviour
 				{
 					if (_type == levelData.secondaryObjectives[i].foodType && !TheBreakfastClub.Instance.guiObjectiveList.IsListEntryComplete(i, 1))
 					{
-						TheBreakfastClub.Instance.guiObjectiveList.CompleteObjective(levelData.objectives[i], i, 1);
+						TheBreakfastClub.Instance.guiObjectiveList.CompleteObjective(levelData.secondaryObjectives[i], i, 1);
 						return;
 					}
 				}
@@ -384,7 +384,7 @@ public class Level : MonoBehaviour
 
 			case 1:
 			{
-				TheBreakfastClub.Instance.guiObjectiveList.CompleteObjective(levelData.objectives[0], -1, 1);
+				TheBreakfastClub.Instance.guiObjectiveList.CompleteObjective(levelData.secondaryObjectives[0], -1, 1);
 				break;
 			}
 		}
@@ -490,6 +490,7 @@ public class Level : MonoBehaviour
 		foreach (Constructable i in Resources.FindObjectsOfTypeAll(typeof(Constructable)))
 		{
 			i.ConstructionComplete -= OnObjectiveComplete;
+			i.ConstructionComplete -= OnCumulativeObjectiveComplete;
 		}
 		
 		GUICookingIndicatorCache.Instance.Dispose();
@@ -515,7 +516,9 @@ public class Level : MonoBehaviour
 	{
 		for (int i = 0; i < activeOutlines.Count; i++)
 		{
-			activeOutlines[i].enabled = true;
+			// Skips outlines that have been destroyed since they were collected.
+			if (activeOutlines[i] != null)
+				activeOutlines[i].enabled = true;
 		}
 	}
 

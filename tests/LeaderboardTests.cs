@@ -55,10 +55,11 @@ public class LeaderboardTests : IDisposable
     }
 
     [Fact]
-    public void ScoreTableListsHighestScoreFirst()
+    public void ScoreTableListsHighestScoreFirstEvenWhenPagedBeforeTheFirstTableArrived()
     {
-        Click("Leaderboards");
-        Engine.Settle();
+        Play.Click("Leaderboards");
+        // The first table's answer arrives while the page turns.
+        System.Threading.Thread.Sleep(1000);
         PageRight();
 
         Assert.Equal(new[] { "x21", "x14", "x9" }, Rows().Select(r => r.lbl_value.text));

@@ -84,6 +84,7 @@ public class LevelTests
         LeaderboardProvider.LoadUserProgress();
         Leaderboard saved = LeaderboardProvider.SavedUserProgress.Single();
         Assert.Equal((1, 1, 3), (saved.attemptCount, saved.completeCount, saved.entries[0].starCount));
+        saved.entries.Insert(0, new LeaderboardEntry { time = 75500 });
         Play.Click("Local Game");
         Play.Click("Standard");
         Assert.Equal("00:10", Play.Text("lbl_bestTime"));
@@ -114,10 +115,12 @@ public class LevelTests
     public void FoodFightSidesFollowXAndTheFirstFullListWinsTheRound()
     {
         Play.Boot();
+        // Team B has one burger more to make than team A.
+        Club.versusLevels[0].secondaryObjectives.Add(new ObjectiveData { foodType = TheBreakfastClub.FoodType.Burger });
         Enter("Grill");
         Assert.Equal(TeamID.TeamA, Play.Find("Burger1").GetComponent<CookableFood>().teamID);
         Assert.Equal(TeamID.TeamB, Play.Find("Burger3").GetComponent<CookableFood>().teamID);
-        Cook("Burger3", "Burger1", "Burger4");
+        Cook("Burger3", "Burger1", "Burger4", "Burger3");
         Assert.Equal(new[] { 0, 1 }, Club.levelResults.roundScores);
         Assert.Equal(1, Club.guiObjectiveList.GetObjectiveProgress(0));
         Cook("Burger2");

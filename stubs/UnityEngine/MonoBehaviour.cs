@@ -1,6 +1,7 @@
 // Stand-in for Unity's MonoBehaviour and its coroutines (UnityEngine: MonoBehaviour, Coroutine,
 // YieldInstruction, WaitForSeconds, WaitForSecondsRealtime, AsyncOperation): coroutines with
-// frame, scaled and real-time waits and waits on an operation, and Invoke by method name.
+// frame, scaled and real-time waits and waits on an operation, stopped by their handle, and Invoke
+// by method name.
 using System.Collections;
 
 namespace UnityEngine
@@ -10,6 +11,7 @@ namespace UnityEngine
         [System.NonSerialized] internal bool started;
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
+        public void StopCoroutine(Coroutine routine) => routine.done = true;
         public void Invoke(string methodName, float time) => Engine.invokes.Add(new Engine.Invocation(this, methodName, Time.time + time, -1f));
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             Engine.invokes.Add(new Engine.Invocation(this, methodName, Time.time + time, repeatRate));
