@@ -72,10 +72,7 @@ public class GUIControlsMenu : GUIMenuView
 		// only when the axis returns to exactly 0.
 		if (ReInput.players.GetPlayer(0).GetAxisRaw("Horizontal") > MIN_AXIS_DISTANCE && _lock == 0f && _menuIndex < _maxPageCount - 1)
 		{
-			GUIMenu gUIMenu = guiMenu;
-			int num = _menuIndex + 1;
-			int num2 = (_menuIndex = num);
-			gUIMenu.RotateRightKnob(num);
+			guiMenu.RotateRightKnob(++_menuIndex);
 			_menuIndex = Mathf.Clamp(_menuIndex, 0, _maxPageCount - 1);
 			_lock = HOR_INPUT_DELAY;
 			LeanTween.cancel(rightArrow);
@@ -83,13 +80,10 @@ public class GUIControlsMenu : GUIMenuView
 			LeanTween.scale(rightArrow.GetComponent<RectTransform>(), SCALE, TIME).setEase(LeanTweenType.punch).setIgnoreTimeScale(useUnScaledTime: true);
 			UpdateLabels();
 		}
-		if (ReInput.players.GetPlayer(0).GetAxisRaw("Horizontal") < 0f - MIN_AXIS_DISTANCE && _lock == 0f && _menuIndex > 0)
+		if (ReInput.players.GetPlayer(0).GetAxisRaw("Horizontal") < -MIN_AXIS_DISTANCE && _lock == 0f && _menuIndex > 0)
 		{
-			GUIMenu gUIMenu2 = guiMenu;
-			int num = _menuIndex - 1;
-			int num2 = (_menuIndex = num);
 			// Moving left also calls RotateRightKnob, with the new index.
-			gUIMenu2.RotateRightKnob(num);
+			guiMenu.RotateRightKnob(--_menuIndex);
 			_menuIndex = Mathf.Clamp(_menuIndex, 0, _maxPageCount - 1);
 			_lock = HOR_INPUT_DELAY;
 			LeanTween.cancel(leftArrow);
