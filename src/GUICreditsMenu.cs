@@ -42,7 +42,7 @@ public class GUICreditsMenu : GUIMenuView
 	private void ScrollUp()
 	{
 		LeanTween.moveY(creditText.GetComponent<RectTransform>(), 2420f, 25f).setDelay(3f).setEase(LeanTweenType.linear)
-			.setOnComplete((System.Action)DoReset);
+			.setOnComplete(DoReset);
 	}
 
 	private void DoReset()

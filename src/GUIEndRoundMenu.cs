@@ -35,7 +35,7 @@ public class GUIEndRoundMenu : GUIMenuView
 
 	private bool _blocking;
 
-	private LevelData _firstLevel;
+	private LevelData _nextLevel;
 
 	private bool _continue = true;
 
@@ -89,11 +89,11 @@ public class GUIEndRoundMenu : GUIMenuView
 		{
 			if (_results.roundScores[0] > _results.roundScores[1])
 			{
-				lbl_levelName.text = $"NICE WORK PLAYER {1}";
+				lbl_levelName.text = "NICE WORK PLAYER 1";
 			}
 			if (_results.roundScores[1] > _results.roundScores[0])
 			{
-				lbl_levelName.text = $"NICE WORK PLAYER {2}";
+				lbl_levelName.text = "NICE WORK PLAYER 2";
 			}
 		}
 		base.gameObject.SetActive(value: true);
@@ -107,7 +107,7 @@ public class GUIEndRoundMenu : GUIMenuView
 			{
 				playerEntries[k].lbl_currentScore.text = LevelResults.currentScores[k].ToString();
 				playerEntries[k].gameObject.SetActive(value: true);
-				LeanTween.rotate(playerEntries[k].img_playerToken.GetComponent<RectTransform>(), (UnityEngine.Random.Range(0, 2) != 0) ? (-9f) : 9f, UnityEngine.Random.Range(1f, 3f)).setLoopPingPong().setEase(LeanTweenType.easeInOutSine)
+				LeanTween.rotate(playerEntries[k].img_playerToken.GetComponent<RectTransform>(), (UnityEngine.Random.Range(0, 2) != 0) ? -ROT_AMOUNT : ROT_AMOUNT, UnityEngine.Random.Range(1f, 3f)).setLoopPingPong().setEase(LeanTweenType.easeInOutSine)
 					.setIgnoreTimeScale(useUnScaledTime: true);
 			}
 		}
@@ -149,8 +149,7 @@ public class GUIEndRoundMenu : GUIMenuView
 		yield return new WaitForSecondsRealtime(3f);
 		if (_results.levelData.gameMode == TheBreakfastClub.GameMode.FoodFight)
 		{
-			int i;
-			for (i = 0; i < LevelResults.currentScores.Length; i++)
+			for (int i = 0; i < LevelResults.currentScores.Length; i++)
 			{
 				// The target is the chosen "first to" option's English text parsed as a number;
 				// only an exact match ends the match.
@@ -210,31 +209,31 @@ public class GUIEndRoundMenu : GUIMenuView
 			yield break;
 		}
 		trn_continueButton.gameObject.SetActive(value: true);
-		bool flag = false;
-		int num = 0;
+		bool isDraw = false;
+		int winner = 0;
 		// Finds the highest total; a later equal score sets the draw flag, and a strictly higher
 		// one clears it.
 		for (int i = 0; i < LevelResults.currentScores.Length; i++)
 		{
-			if (LevelResults.currentScores[i] > LevelResults.currentScores[num])
+			if (LevelResults.currentScores[i] > LevelResults.currentScores[winner])
 			{
-				num = i;
-				flag = false;
+				winner = i;
+				isDraw = false;
 			}
-			else if (LevelResults.currentScores[i] == LevelResults.currentScores[num] && i != 0)
+			else if (LevelResults.currentScores[i] == LevelResults.currentScores[winner] && i != 0)
 			{
-				flag = true;
+				isDraw = true;
 			}
 		}
-		if (!flag)
+		if (!isDraw)
 		{
-			iTween.ScaleFrom(playerEntries[num].img_playerCrown.gameObject, iTween.Hash("scale", Vector3.zero, "ignoreTimeScale", true, "time", 0.5f));
-			playerEntries[num].img_playerCrown.gameObject.SetActive(value: true);
-			lbl_levelName.text = string.Format(LocalisationProvider.GetString(txt_playerWins), num + 1);
+			iTween.ScaleFrom(playerEntries[winner].img_playerCrown.gameObject, iTween.Hash("scale", Vector3.zero, "ignoreTimeScale", true, "time", 0.5f));
+			playerEntries[winner].img_playerCrown.gameObject.SetActive(value: true);
+			lbl_levelName.text = string.Format(LocalisationProvider.GetString(txt_playerWins), winner + 1);
 			lbl_levelName.font = LocalisationProvider.GetFont(useSecondaryFont: false);
 			if (TheBreakfastClub.Voiceover)
 			{
-				voSource.PlayOneShot(winnerClips[num]);
+				voSource.PlayOneShot(winnerClips[winner]);
 			}
 		}
 		else
@@ -259,14 +258,14 @@ public class GUIEndRoundMenu : GUIMenuView
 			{
 				GUIRandomLevelSelect.index = 0;
 			}
-			_firstLevel = TheBreakfastClub.Instance.versusLevels[GUIRandomLevelSelect.chosenIndexes[GUIRandomLevelSelect.index]];
+			_nextLevel = TheBreakfastClub.Instance.versusLevels[GUIRandomLevelSelect.chosenIndexes[GUIRandomLevelSelect.index]];
 			InvokeRepeating("UpdateLevelNameLabel", 0f, 0.1f);
 			AudioManager.instance.PlaySound(spinClip, null, 1f, AudioType.CLIP, false);
 			LeanTween.rotate(arrow.GetComponent<RectTransform>(), 15f, 0.1f).setLoopPingPong().setEase(LeanTweenType.easeInOutBounce)
 				.setIgnoreTimeScale(useUnScaledTime: true);
 			// Four full turns plus the chosen arena's slice; with 8 arenas and chosen index 3,
 			// 1440 + 45 × 3 = 1575 degrees.
-			LeanTween.rotate(trn_wheel.GetComponent<RectTransform>(), 1440f + 360f / (float)TheBreakfastClub.Instance.versusLevels.Count * (float)GUIRandomLevelSelect.chosenIndexes[GUIRandomLevelSelect.index], 3f).setEase(LeanTweenType.easeOutBack).setOnComplete((System.Action)OnComplete)
+			LeanTween.rotate(trn_wheel.GetComponent<RectTransform>(), 1440f + 360f / TheBreakfastClub.Instance.versusLevels.Count * GUIRandomLevelSelect.chosenIndexes[GUIRandomLevelSelect.index], 3f).setEase(LeanTweenType.easeOutBack).setOnComplete(OnComplete)
 				.setIgnoreTimeScale(useUnScaledTime: true);
 			// Blocks repeat presses until the level loads; OnComplete never clears it.
 			_blocking = true;
@@ -279,7 +278,7 @@ public class GUIEndRoundMenu : GUIMenuView
 		if (!_blocking)
 		{
 			// Sumo arenas follow the round number, so round 2 uses riceballLevels[1].
-			_firstLevel = TheBreakfastClub.Instance.riceballLevels[_roundCount - 1];
+			_nextLevel = TheBreakfastClub.Instance.riceballLevels[_roundCount - 1];
 			OnComplete();
 			_blocking = false;
 		}
@@ -295,7 +294,7 @@ public class GUIEndRoundMenu : GUIMenuView
 		LeanTween.cancel(arrow);
 		arrow.transform.eulerAngles = new Vector3(0f, 0f, -90f);
 		CancelInvoke("UpdateLevelNameLabel");
-		lbl_levelName.text = _firstLevel.sceneName.ToUpper();
+		lbl_levelName.text = _nextLevel.sceneName.ToUpper();
 		// Gives two seconds to read the chosen arena name before loading.
 		Invoke("LoadLevel", 2f);
 	}
@@ -308,7 +307,7 @@ public class GUIEndRoundMenu : GUIMenuView
 
 	private void LoadLevel()
 	{
-		TheBreakfastClub.Instance.EnterLoader(_firstLevel.sceneName, TheBreakfastClub.GameState.Initialise, _firstLevel.previewImage);
+		TheBreakfastClub.Instance.EnterLoader(_nextLevel.sceneName, TheBreakfastClub.GameState.Initialise, _nextLevel.previewImage);
 	}
 
 	public void ExitToMenuButtonPressed()
