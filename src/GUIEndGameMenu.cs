@@ -76,29 +76,25 @@ public class GUIEndGameMenu : GUIMenuView
 		lbl_levelTime.text = string.Format("{2}: {0}:{1}", "00", "00", LocalisationProvider.GetString(localisedTimeString));
 		int j = 0;
 		// One UI slot per objective key; more keys than go_objectives entries would throw.
-		using (Dictionary<ObjectiveData, int>.Enumerator enumerator = _results.levelObjectives.GetEnumerator())
+		foreach (KeyValuePair<ObjectiveData, int> _item in _results.levelObjectives)
 		{
-			while (enumerator.MoveNext())
+			go_objectives[j].SetActive(value: true);
+			img_icons[j].overrideSprite = _item.Key.foodTypeImage;
+			LeanTween.cancel(img_icons[j].GetComponent<RectTransform>());
+			LeanTween.rotate(img_icons[j].GetComponent<RectTransform>(), ((UnityEngine.Random.Range(0, 2) != 0) ? -ROT_AMOUNT : ROT_AMOUNT), 0.5f).setEase(LeanTweenType.easeInOutSine).setLoopPingPong()
+				.setIgnoreTimeScale(useUnScaledTime: true);
+			if (_results.levelData.objectiveType == LevelData.ObjectiveType.collectible)
 			{
-				KeyValuePair<ObjectiveData, int> _item = enumerator.Current;
-				go_objectives[j].SetActive(value: true);
-				img_icons[j].overrideSprite = _item.Key.foodTypeImage;
-				LeanTween.cancel(img_icons[j].GetComponent<RectTransform>());
-				LeanTween.rotate(img_icons[j].GetComponent<RectTransform>(), ((UnityEngine.Random.Range(0, 2) != 0) ? (-9f) : 9f), 0.5f).setEase(LeanTweenType.easeInOutSine).setLoopPingPong()
-					.setIgnoreTimeScale(useUnScaledTime: true);
-				if (_results.levelData.objectiveType == LevelData.ObjectiveType.collectible)
-				{
-					// Collectible shows collected/required, e.g. 2 collected of 3 matching
-					// food-type objectives gives "2/3".
-					txt_itemCounts[j].text = string.Format("{0}/{1}", _item.Value, TheBreakfastClub.Instance.CurrentLevel.levelData.objectives.Count((ObjectiveData __obj) => __obj.foodType == _item.Key.foodType));
-				}
-				else if (_results.levelData.objectiveType == LevelData.ObjectiveType.accumulative)
-				{
-					// Accumulative shows player one's round score, such as "x12".
-					txt_itemCounts[j].text = $"x{_results.roundScores[0]}";
-				}
-				j++;
+				// Collectible shows collected/required, e.g. 2 collected of 3 matching
+				// food-type objectives gives "2/3".
+				txt_itemCounts[j].text = string.Format("{0}/{1}", _item.Value, TheBreakfastClub.Instance.CurrentLevel.levelData.objectives.Count((ObjectiveData __obj) => __obj.foodType == _item.Key.foodType));
 			}
+			else if (_results.levelData.objectiveType == LevelData.ObjectiveType.accumulative)
+			{
+				// Accumulative shows player one's round score, such as "x12".
+				txt_itemCounts[j].text = $"x{_results.roundScores[0]}";
+			}
+			j++;
 		}
 		if (_results.result == LevelResults.Result.OutOfTime)
 		{
