@@ -28,7 +28,7 @@ public class Level : MonoBehaviour
 	public Outline[]	allOutlines;
 	public List<Outline>	activeOutlines;
 
-    public delegate void OnLevelComplete(bool _result, TeamID _playerIndex = TeamID.None);
+    public delegate void OnLevelComplete(bool _result, TeamID _teamID = TeamID.None);
 
     public event OnLevelComplete LevelComplete;
 
@@ -210,7 +210,7 @@ public class Level : MonoBehaviour
 			TheBreakfastClub.Instance.guiObjectiveList.CompleteCumulativeObjective(objectiveProgressCount, 0);
 		}
 		
-		if ((int)_teamID == 0)
+		if (_teamID == TeamID.TeamA)
 		{
 			objectiveProgressCount++;
 			TheBreakfastClub.Instance.guiObjectiveList.CompleteCumulativeObjective(objectiveProgressCount, 0);
@@ -293,7 +293,7 @@ public class Level : MonoBehaviour
 					return;
 				}
 										
-				if ((int)_teamID == 0)
+				if (_teamID == TeamID.TeamA)
 				{
 					if (_type == TheBreakfastClub.FoodType.Any)
 					{

@@ -1,6 +1,5 @@
 /// <summary>
-/// The side an objective or a result belongs to. TeamA is 0, which Level also tests as an int;
-/// None, the default for single-team levels, is not.
+/// The side an objective or a result belongs to; None is the default for single-team levels.
 /// </summary>
 public enum TeamID
 {
