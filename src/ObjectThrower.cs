@@ -7,7 +7,7 @@ public class ObjectThrower : MonoBehaviour
 
     public bool throwObj;
 
-    public void ThrowObjects(float x, float y, float z, float q, float w, float e)
+    public void ThrowObjects(float x, float y, float z, float torqueX, float torqueY, float torqueZ)
     {
         var physicsObjects = FindObjectsOfType<Rigidbody>();
         for (int i = 0; i < physicsObjects.Length; i++)
@@ -23,7 +23,7 @@ public class ObjectThrower : MonoBehaviour
                     // VelocityChange ignores mass, so light and heavy bodies receive the same
                     // 0.07-scaled velocity, e.g. (100,0,0) adds 7 units per second on x.
                     physicsObjects[i].AddForce(new Vector3(x, y, z) * 0.07f, ForceMode.VelocityChange);
-                    physicsObjects[i].AddTorque(new Vector3(q, w, e) * 5);
+                    physicsObjects[i].AddTorque(new Vector3(torqueX, torqueY, torqueZ) * 5);
                 }
 
             }
@@ -31,7 +31,7 @@ public class ObjectThrower : MonoBehaviour
         throwObj = false;
     }
 
-    public void ThrowRadius(Vector3 pos, float radius, float x, float y, float z, float q, float w, float e)
+    public void ThrowRadius(Vector3 pos, float radius, float x, float y, float z, float torqueX, float torqueY, float torqueZ)
     {
 
     }
