@@ -46,7 +46,7 @@ public class GUILeaderboardMenu : GUIMenuView
     public Sprite sprt_secondPlace;                         //The trophy image for the second prize
     public Sprite sprt_thirdPlace;                          //The trophy image for the third prize
 
-    private List<GameObject> _guiLeaderboardListEntries = new List<GameObject>();   //The list of dynamically generate leaderboard entries
+    private List<GameObject> _guiLeaderboardListEntries = new List<GameObject>();   //The list of dynamically generated leaderboard entries
     /// <summary>
     /// Starts locked, so a stick already held when the menu opens does not page until it returns to
     /// centre.
@@ -237,7 +237,7 @@ public class GUILeaderboardMenu : GUIMenuView
 
         // A reply still pending for the previous table is dropped, so it cannot fill this one's list.
         if (_topScoresRequest != null) StopCoroutine(_topScoresRequest);
-        _topScoresRequest = StartCoroutine(GetTopScores(leaderboardData.tableNames[(int)_levelIndex], PopulateLeaderboard, null));
+        _topScoresRequest = StartCoroutine(GetTopScores(leaderboardData.tableNames[_levelIndex], PopulateLeaderboard, null));
     }
     
     protected override void OnBackButtonPressed()

@@ -31,7 +31,7 @@ public class GUILevelSelect : GUIMenuView
 
     [Header("Transforms")]
     public RectTransform trn_levelUnavailable;    //The RectTransform that represents the UI display for when the selected level is unavailable
-    public RectTransform trn_dataRequested;       //The RectTransform that represents the UI display for when the succefully stored data
+    public RectTransform trn_dataRequested;       //The RectTransform that represents the UI display for when the successfully stored data
     public GameObject rightArrow;               //The right arrow used to navigate through the available levels.
     public GameObject leftArrow;                //The left arrow used to navigate through the available levels.
     public GameObject trn_bestTime;             //The RectTransform that represents the UI display for when a best time has been set
@@ -46,7 +46,7 @@ public class GUILevelSelect : GUIMenuView
     public Text lbl_description;                //The Text control used to display the level's description
     public Image[] img_stars;                   //The array of Image controls used to display the level's received stars
     public UnityEngine.UI.Image videoPlayer;    //The Image control used to display the level's preview image
-    public AudioSource audioSource;             //The AudioSource used to playv oiceovers for the scenario description
+    public AudioSource audioSource;             //The AudioSource used to play voiceovers for the scenario description
     public int previousMode;
 
     #endregion
@@ -121,7 +121,7 @@ public class GUILevelSelect : GUIMenuView
             audioSource.Stop();
         }
 
-        // Counts the lock down in unscaled-independent frame time, so holding the stick repeats a
+        // Counts the lock down in frame time, so holding the stick repeats a
         // step every 0.25 seconds.
         _lock = Mathf.Clamp(_lock -= Time.deltaTime, 0, float.MaxValue);
 
