@@ -59,7 +59,7 @@ public class GUIControlsMenu : GUIMenuView
 		base.OnEnable();
 		// Page count follows the desktop list only; the other platform lists are not counted.
 		_maxPageCount = controlSchemes_Desktop.Count;
-		if (controlSchemes_Switch != null && base.gameObject.activeSelf)
+		if (controlSchemes_Switch != null && gameObject.activeSelf)
 		{
 			UpdateLabels();
 		}

@@ -106,7 +106,7 @@ public class GUIEndGameMenu : GUIMenuView
 			lbl_outOfTime.gameObject.SetActive(value: false);
 			lbl_levelTime.gameObject.SetActive(value: true);
 		}
-		base.gameObject.SetActive(value: true);
+		gameObject.SetActive(value: true);
 		if (_results.result == LevelResults.Result.CompleteNewBest && _results.levelData.useEffects)
 		{
 			lbl_newBest.gameObject.SetActive(value: true);
@@ -139,7 +139,7 @@ public class GUIEndGameMenu : GUIMenuView
 				img_particles[i].gameObject.SetActive(value: true);
 				LeanTween.scale(img_stars[i].GetComponent<RectTransform>(), Vector3.one * 1.3f, 0.4f).setEase(LeanTweenType.punch).setIgnoreTimeScale(useUnScaledTime: true);
 				// The third argument grows with each star, 2, 4, 6.
-				AudioManager.instance.PlaySound(clip_pop, base.gameObject, 2 * (i + 1), AudioType.CLIP, true);
+				AudioManager.instance.PlaySound(clip_pop, gameObject, 2 * (i + 1), AudioType.CLIP, true);
 				yield return new WaitForSecondsRealtime(0.6f);
 			}
 			else
@@ -154,7 +154,7 @@ public class GUIEndGameMenu : GUIMenuView
 		img_dialFill.fillAmount = 0f;
 		img_dial.transform.localEulerAngles = new Vector3(0f, 0f, 0f);
 		trn_dial.gameObject.SetActive(value: true);
-		LeanTween.value(base.gameObject, 0f, _fill, 2.1f).setOnUpdate(OnUpdate).setEase(LeanTweenType.easeInQuad)
+		LeanTween.value(gameObject, 0f, _fill, 2.1f).setOnUpdate(OnUpdate).setEase(LeanTweenType.easeInQuad)
 			.setIgnoreTimeScale(useUnScaledTime: true);
 	}
 

@@ -96,7 +96,7 @@ public class GUIEndRoundMenu : GUIMenuView
 				lbl_levelName.text = "NICE WORK PLAYER 2";
 			}
 		}
-		base.gameObject.SetActive(value: true);
+		gameObject.SetActive(value: true);
 		// Resets visibility again, now driven by the length of the stored scores rather than
 		// PlayerCount.
 		for (int k = 0; k < playerEntries.Count; k++)
@@ -211,7 +211,7 @@ public class GUIEndRoundMenu : GUIMenuView
 		trn_continueButton.gameObject.SetActive(value: true);
 		bool isDraw = false;
 		int winner = 0;
-		// Finds the highest total; a later equal score sets the draw flag, and a strictly higher
+		// Finds the highest total; a later equal score sets isDraw, and a strictly higher
 		// one clears it.
 		for (int i = 0; i < LevelResults.currentScores.Length; i++)
 		{
